@@ -3,7 +3,6 @@ using System.IO;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using IdeaDs.Net;
 
 namespace TelvaRia.Net
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.Windows.Forms; 
-using IdeaDs.Net;
 
 namespace TelvaRia.Net
 {

@@ -3,30 +3,6 @@ using System.Windows.Forms;
 
 namespace TelvaRia.Net
 {
-    // Struct for Returning Settings Data
-    public struct IdeaApiSettings
-    {
-        //USB Settings
-        public bool bAutoDetect;                        // Auto-detect video input format?
-        public bool bAutoSwitch;                        // Auto-switch video input?
-        public string sVideoFormatFile;                 // Video format file name "Video.chp"
-        public int SelectedInput;                       // 0 for DVI-A / VGA
-                                                        // 1 for DVI-D
-                                                        // 2 for HDMI
-                                                        // 3 for SDI
-        public CAPTURE_MODE CaptureMode;                // Immediate capture or trigger mode
-        public int CaptureTriggerSelect;                // 0 for no capture trigger, 1 for trigger line 1, 2 for trigger line 2
-        public SNAPSHOT_MODE SnapshotMode;              // Immediate snapshot or trigger edge
-        public int SnapshotTriggerSelect;               // 0 for no snapshot trigger, 1 for snapshot trigger 1, 2 for snapshot trigger 2
-        public bool bSnapshotTriggerOnce;               // Is Snapshot Trigger in once mode?
-        public IDEA_TYPE CaptureFormat;                 // Video Capture Mode (IDEA_TYPE_MONO_8, IDEA_TYPE_RGB_24, IDEA_TYPE_RGB_32)
-        public bool bRecordingEnabled;                  // Record Images?
-        public string sRecordingFilename;               // Recording Filename pattern while Auto Generate Filenames enabled is "sRecordingFilename" + sequentialNumbers + .tiff, when disabled is "sRecordingFilename".tiff
-        public bool bAutoGenerateFilename;              // Generate sequential filename? 
-    }
-    // Delegate to instance callback functions
-    public delegate void SettingsChangedCallback(IdeaApiSettings _settings);
-
     public partial class IdeaInterface_API_Settings : Form
     {
         // Private Variables

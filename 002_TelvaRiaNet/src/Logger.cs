@@ -120,7 +120,7 @@ namespace TelvaRia.Net {
                 disposed = true;
             }
         }
-        public void OutputString(string strMainOutputLine, string strSubOutputLine, Boolean bPassState) {
+        public void OutputString(string strMainOutputLine, string strSubOutputLine = null, Boolean bPassState = false) {
             if (m_FileLoggerOn || m_StatusDisplayOn) {
                 try {
                     String strPassState = (bPassState) ? "Passed" : "FAILED";
