@@ -335,6 +335,9 @@ namespace TelvaRia.Net
     {
       bool bWasDisplaying = m_bDisplaying;
 
+      // The live bitmaps take their pixel format from this field.
+      m_CaptureFormat = Settings.CaptureFormat;
+
       // Display is always stopped first, and in the non-switch path it is resumed only if it was
       // running before.
       StopDisplay();

@@ -47,6 +47,7 @@ namespace TelvaRia.Net
         private nint m_DisplayIntPtrToVidHeader = IntPtr.Zero;
 
         private nint m_pLiveStreamInfo = IntPtr.Zero;
+        private nint m_pLiveDisplayInfo = IntPtr.Zero;
         private nint m_hStartEvent = IntPtr.Zero;
         private nint m_hStopEvent = IntPtr.Zero;
         private nint m_hBufferEvent = IntPtr.Zero;
@@ -571,6 +572,18 @@ namespace TelvaRia.Net
                 IntPtr pLDParam = Marshal.AllocHGlobal((nint)Marshal.SizeOf(typeof(LDParameters)));
                 Marshal.StructureToPtr(LDParam, pLDParam, false);
                 IDEA_DEFS.LDStartLiveDisplay(pLDParam);
+
+                // The driver hands each display buffer to m_pfnStatusCallback (OnDisplayBuffer).
+                LIVEDISPLAY_INFO LDInfo = new LIVEDISPLAY_INFO();
+                LDInfo.dwSize = (uint)Marshal.SizeOf<LIVEDISPLAY_INFO>();
+                LDInfo.nDataType = (int)CaptureFormat;
+                LDInfo.nBottom = m_ROILiveCaptureHeight;
+                LDInfo.nRight = m_ROILiveCaptureWidth;
+                LDInfo.pfnStatusCallback = m_pfnStatusCallback;
+                m_pLiveDisplayInfo = Marshal.AllocHGlobal(Marshal.SizeOf<LIVEDISPLAY_INFO>());
+                Marshal.StructureToPtr(LDInfo, m_pLiveDisplayInfo, false);
+                nError = IDEA_DEFS.eHD_LiveDisplayInit(m_hImageHandle, m_pLiveDisplayInfo);
+                nError |= IDEA_DEFS.eHD_LiveDisplayMode(m_hImageHandle, (int)IDEA_DEFS.LiveDisplayParams.Activate);
                 m_bDisplaying = true;
                 Marshal.FreeHGlobal(pRSet);
                 Marshal.FreeHGlobal(pLDParam);
@@ -591,6 +604,9 @@ namespace TelvaRia.Net
                 if (m_bDisplaying == true)
                 {
                     IDEA_DEFS.LDStopLiveDisplay(m_VideoWindow.Handle);
+                    IDEA_DEFS.eHD_LiveDisplayMode(m_hImageHandle, (int)IDEA_DEFS.LiveDisplayParams.Deactivate);
+                    IDEA_DEFS.eHD_LiveDisplayClose(m_hImageHandle, m_pLiveDisplayInfo);
+                    Marshal.FreeHGlobal(m_pLiveDisplayInfo);
                     m_bDisplaying = false;
                 }
             }
