@@ -55,7 +55,7 @@ namespace TelvaRia.Net
     private uint m_FramesDropped;
     public object FrameRateHandlerLocker = new object();
 
-    public CAPTURE_MODE m_CaptureMode;
+    public CAPTURE_MODE m_CaptureMode = CAPTURE_MODE.IMMEDIATE;
     public SNAPSHOT_MODE m_SnapshotMode;
 
     public IDEA_TYPE m_CaptureFormat = IDEA_TYPE.IDEA_TYPE_RGB_24;

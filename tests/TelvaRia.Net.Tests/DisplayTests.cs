@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,10 +15,15 @@ namespace TelvaRia.Net.Tests
         /// </summary>
         internal static void PumpUntil(Func<bool> condition)
         {
+            Wait(condition, Application.DoEvents);
+        }
+
+        internal static void Wait(Func<bool> condition, Action pump = null)
+        {
             DateTime end = DateTime.Now.AddSeconds(5);
             while (!condition() && DateTime.Now < end)
             {
-                Application.DoEvents();
+                (pump ?? (() => Thread.Sleep(20)))();
             }
             Assert.True(condition());
         }

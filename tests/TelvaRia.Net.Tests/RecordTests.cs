@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace TelvaRia.Net.Tests
+{
+    public class RecordTests
+    {
+        static uint[] Frames(Board board)
+        {
+            lock (board.Messages)
+            {
+                return board.Messages.Where(m => m.Message == MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_IMAGE).Select(m => ((IdeaImageInfo)m.Data).frameNumber).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Reads the AVI main header once the file is finished: frame count, width and height.
+        /// </summary>
+        static int[] AviHeader(string file)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                byte[] head = File.ReadAllBytes(file).Take(72).ToArray();
+                if (BitConverter.ToInt32(head, 48) > 0)
+                {
+                    return new[] { BitConverter.ToInt32(head, 48), BitConverter.ToInt32(head, 64), BitConverter.ToInt32(head, 68) };
+                }
+                Thread.Sleep(50);
+            }
+            throw new TimeoutException(file);
+        }
+
+        [Fact]
+        public void RecordWritesTheFramesToAnAviFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "record-immediate.avi");
+            using (Board board = new Board())
+            {
+                Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.IMMEDIATE));
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
+                DisplayTests.Wait(() => Frames(board).Length >= 5);
+                board.Idea.StopCapture();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+
+                uint[] frames = Frames(board);
+                Assert.Equal(frames.OrderBy(n => n), frames);
+                Assert.True(frames.Last() > frames.First());
+                int[] header = AviHeader(file);
+                Assert.True(header[0] >= 5);
+                Assert.Equal(new[] { 640, 480 }, header.Skip(1));
+            }
+        }
+
+        [Fact]
+        public void TriggeredRecordWaitsForTheTrigger()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "record-triggered.avi");
+            using (Board board = new Board(settings: key =>
+            {
+                key.SetValue("CaptureTriggerSelect", 1);
+                key.SetValue("CaptureMode", (int)CAPTURE_MODE.TRIGGER_ON_RISING_EDGE);
+            }))
+            {
+                Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.IMMEDIATE));
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_WAIT_TRIGGER);
+                Thread.Sleep(300);
+                Assert.DoesNotContain(board.Messages, m => m.Message == MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
+                Assert.Empty(Frames(board));
+
+                board.Idea.ForceTrigger();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
+                DisplayTests.Wait(() => Frames(board).Length >= 3);
+                board.Idea.ForceTrigger();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+            }
+        }
+    }
+}
