@@ -56,7 +56,7 @@ namespace TelvaRia.Net
     public object FrameRateHandlerLocker = new object();
 
     public CAPTURE_MODE m_CaptureMode = CAPTURE_MODE.IMMEDIATE;
-    public SNAPSHOT_MODE m_SnapshotMode;
+    public SNAPSHOT_MODE m_SnapshotMode = SNAPSHOT_MODE.IMMEDIATE;
 
     public IDEA_TYPE m_CaptureFormat = IDEA_TYPE.IDEA_TYPE_RGB_24;
     private bool m_bRecordingEnabled = false;
@@ -64,10 +64,10 @@ namespace TelvaRia.Net
 
     public string m_sSnapshotFilename = "TelvaRia.Net.jpg";
     /// <summary>
-    /// Snapshots go to the Pictures folder under the user profile, and the trailing backslash is
+    /// Snapshots go to the Pictures folder under the user profile, and the trailing separator is
     /// needed because file names are appended directly.
     /// </summary>
-    public string m_snapFolder = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\Pictures\\";
+    public string m_snapFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Pictures") + Path.DirectorySeparatorChar;
     private bool m_bAutoGenerateFilename = true;
     public bool m_bSaveSnapshot;
 
@@ -337,6 +337,13 @@ namespace TelvaRia.Net
 
       // The live bitmaps take their pixel format from this field.
       m_CaptureFormat = Settings.CaptureFormat;
+
+      // The SETTINGS_CHANGED path carries no snapshot file name, and then keeps the saving as it is.
+      if (Settings.sSnapshotFilename != null)
+      {
+        m_bSaveSnapshot = Settings.bSaveSnapshot;
+        m_sSnapshotFilename = Settings.sSnapshotFilename;
+      }
 
       // Display is always stopped first, and in the non-switch path it is resumed only if it was
       // running before.

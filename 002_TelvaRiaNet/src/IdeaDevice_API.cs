@@ -641,8 +641,8 @@ namespace TelvaRia.Net
                 m_CurrentSnapDataType = SnapDataType;
                 int nTrigSelect = 0;
 
-                // clear the trigger mode bits
-                SnapMode &= (SNAPSHOT_MODE)(~0x0F);
+                // keep only the trigger mode bits
+                SnapMode &= SNAPSHOT_MODE.TRIGGER_MODE_MASK;
 
                 // An IMMEDIATE request is turned into the configured default mode unless the
                 // snapshot trigger selection is 0; selection 2 also adds TRIGGER2 and uses trigger
@@ -1028,7 +1028,7 @@ namespace TelvaRia.Net
             {
                 if (sPropertyName.Equals("SnapshotTriggerSelect"))
                 {
-                    m_nSnapshotTriggerSelect = nValue;
+                    m_SnapshotTriggerSelect = nValue;
                 }
                 else if (sPropertyName.Equals("Brightness"))
                 {

@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.IO;
+using Xunit;
+
+namespace TelvaRia.Net.Tests
+{
+    public class SnapshotTests
+    {
+        /// <summary>
+        /// The stand-in's test frame: red climbs with x and green with y.
+        /// </summary>
+        static void AssertTestFrame(Bitmap still)
+        {
+            Assert.Equal(new Size(640, 480), still.Size);
+            Color origin = still.GetPixel(0, 0);
+            Assert.Equal((origin.R + 10) & 255, still.GetPixel(10, 0).R);
+            Assert.Equal((origin.G + 10) & 255, still.GetPixel(0, 10).G);
+        }
+
+        [Fact]
+        public void SnapshotIsImmediateOrWaitsForTheChosenTrigger()
+        {
+            using (Board board = new Board(settings: key => key.SetValue("SnapshotMode", (int)SNAPSHOT_MODE.TRIGGER_ON_RISING_EDGE)))
+            {
+                AssertTestFrame((Bitmap)board.Idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+
+                board.Idea.Set("SnapshotTriggerSelect", 1);
+                Assert.Null(board.Idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+                board.Idea.ForceTrigger();
+                AssertTestFrame((Bitmap)board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.SNAPSHOT_IMAGE));
+            }
+        }
+
+        [Fact]
+        public void FiveStillsKeepTheNewestFourAndSaveSnapshotWritesThemToPictures()
+        {
+            Form1 form = DisplayTests.ShowMainForm();
+            Directory.CreateDirectory(form.m_snapFolder);
+            string saved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Pictures", "TelvaRia.Net.Tests.png");
+            File.Delete(saved);
+
+            // Done in TelvaRia Settings with Save Snapshot on.
+            TelvaRiaSettings settings = new TelvaRiaSettings();
+            settings.IdeaInterfaceType = IDEA_INTERFACE_TYPE.API;
+            settings.CaptureFormat = IDEA_TYPE.IDEA_TYPE_RGB_24;
+            settings.bSaveSnapshot = true;
+            settings.sSnapshotFilename = "TelvaRia.Net.Tests.png";
+            form.OnSettingsChanged(settings);
+
+            Color[] colors = { Color.Red, Color.Lime, Color.Blue, Color.Yellow, Color.Cyan };
+            foreach (Color color in colors)
+            {
+                Bitmap still = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                Graphics.FromImage(still).Clear(color);
+                form.QueueSnapshot(still);
+            }
+
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.Equal(colors[i + 1].ToArgb(), ((Bitmap)form.m_SnapshotPictureBox[i].Image).GetPixel(0, 0).ToArgb());
+            }
+            using (Bitmap file = new Bitmap(saved))
+            {
+                Assert.Equal(Color.Cyan.ToArgb(), file.GetPixel(0, 0).ToArgb());
+            }
+            form.Close();
+        }
+    }
+}
