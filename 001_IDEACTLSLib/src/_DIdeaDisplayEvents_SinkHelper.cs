@@ -5,7 +5,7 @@ namespace IDEACTLSLib
 
 	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ClassInterface(ClassInterfaceType.None)]
-	public sealed partial class _DIdeaDisplayEvents_SinkHelper
+	public sealed partial class _DIdeaDisplayEvents_SinkHelper : _DIdeaDisplayEvents
 	{
 		/// <summary>
 		/// Called through the connection point. With no delegate set, the event is ignored.

@@ -1,0 +1,19 @@
+namespace IDEACTLSLib
+{
+	public sealed partial class _DIdeaFGEvents_SinkHelper
+	{
+		internal int m_dwCookie;
+		internal _DIdeaFGEvents_OnNotificationMessageEventHandler m_OnNotificationMessageDelegate;
+		internal _DIdeaFGEvents_OnSnapEventHandler m_OnSnapDelegate;
+		internal _DIdeaFGEvents_OnStreamingTerminationEventHandler m_OnStreamingTerminationDelegate;
+		internal _DIdeaFGEvents_OnSequenceTerminationEventHandler m_OnSequenceTerminationDelegate;
+		internal _DIdeaFGEvents_OnFrameReadyEventHandler m_OnFrameReadyDelegate;
+		internal _DIdeaFGEvents_OnH264StreamingTerminationEventHandler m_OnH264StreamingTerminationDelegate;
+		internal _DIdeaFGEvents_OnH264FrameReadyEventHandler m_OnH264FrameReadyDelegate;
+		internal _DIdeaFGEvents_OnNotificationMessage32EventHandler m_OnNotificationMessage32Delegate;
+		internal _DIdeaFGEvents_OnSnap32EventHandler m_OnSnap32Delegate;
+		internal _DIdeaFGEvents_OnStreamingTermination32EventHandler m_OnStreamingTermination32Delegate;
+		internal _DIdeaFGEvents_OnSequenceTermination32EventHandler m_OnSequenceTermination32Delegate;
+		internal _DIdeaFGEvents_OnH264StreamingTermination32EventHandler m_OnH264StreamingTermination32Delegate;
+	}
+}
