@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace TelvaRia.Net.Tests
@@ -27,6 +28,8 @@ namespace TelvaRia.Net.Tests
 
                 board.Idea.Set("SnapshotTriggerSelect", 1);
                 Assert.Null(board.Idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+                // A trigger from outside comes later than the snap thread's start, which resets the event.
+                Thread.Sleep(300);
                 board.Idea.ForceTrigger();
                 AssertTestFrame((Bitmap)board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.SNAPSHOT_IMAGE));
             }
