@@ -1,11 +1,15 @@
 // Stand-in for the DirectShow class library (Windows' capture graph framework and the capture card's
-// WDM driver): one capture device with a 640x480, 24-bit output pin; the graph builds no real graph.
+// WDM driver): one capture device with a 640x480, 24-bit output pin. While a started graph runs, the
+// device's frames (colour ramps that move with every frame, about 30 a second) reach each sample grabber
+// in the graph. DirectShow's own preview renderer and AVI multiplexer/file writer stay plain: they draw
+// and write nothing, and SetOutputFileName hands back no multiplexer.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace DirectShow
@@ -75,8 +79,20 @@ namespace DirectShow
         HRESULT SetOutputFileName(Guid type, String sFileName, out IBaseFilter mux, out IFileSinkFilter sink);
     }
 
-    public class CaptureGraphBuilder2 : ICaptureGraphBuilder2
+    [ComImport, Guid("BF87B6E1-8C27-11d0-B3F0-00AA003761C5")]
+    public class CaptureGraphBuilder2Class
     {
+    }
+
+    /// <summary>
+    /// A COM object to the runtime, as the real builder is, so Marshal.FinalReleaseComObject accepts it.
+    /// </summary>
+    public class CaptureGraphBuilder2 : CaptureGraphBuilder2Class, ICaptureGraphBuilder2
+    {
+        static CaptureGraphBuilder2()
+        {
+            ExtensibleClassFactory.RegisterObjectCreationCallback(Stubs.ComObject.Create);
+        }
         public HRESULT SetFiltergraph(object graph)
         {
             return COMHelper.S_OK;
@@ -128,7 +144,20 @@ namespace DirectShow
         {
             get { return null; }
         }
-        public object FilterGraph { get; set; }
+        object m_FilterGraph;
+        /// <summary>
+        /// Joining a FilterGraph lists the filter in it; leaving takes it out.
+        /// </summary>
+        public object FilterGraph
+        {
+            get { return m_FilterGraph; }
+            set
+            {
+                (m_FilterGraph as FilterGraph)?.Filters.Remove(this);
+                m_FilterGraph = value;
+                (value as FilterGraph)?.Filters.Add(this);
+            }
+        }
         public bool IsValid
         {
             get { return true; }
@@ -217,6 +246,60 @@ namespace DirectShow
         public List<DSDevice> Objects = new List<DSDevice> { new DSDevice() };
     }
 
+    /// <summary>
+    /// The filter graph: while it runs, a thread hands the capture device's frames (rows bottom-up, as
+    /// in a DIB) to each sample grabber in the graph.
+    /// </summary>
+    public class FilterGraph
+    {
+        internal readonly List<DSFilter> Filters = new List<DSFilter>();
+        readonly ManualResetEvent m_evStop = new ManualResetEvent(false);
+        Thread m_Thread;
+
+        internal void Run()
+        {
+            DSFilter device = Filters.Find(f => f.Pins.Count > 0);
+            if (device == null)
+                return;
+            VideoInfoHeader vi = new VideoInfoHeader();
+            Marshal.PtrToStructure(device.OutputPin.Format.formatPtr, vi);
+            m_Thread = new Thread(() => Stream(vi.BmiHeader));
+            m_Thread.IsBackground = true;
+            m_Thread.Start();
+        }
+
+        internal void Stop()
+        {
+            m_evStop.Set();
+            m_Thread?.Join();
+        }
+
+        void Stream(BitmapInfoHeader format)
+        {
+            int w = format.Width, h = format.Height, nBytes = format.BitCount / 8;
+            byte[] frame = new byte[w * h * nBytes];
+            IntPtr buffer = Marshal.AllocHGlobal(frame.Length);
+            Stopwatch clock = Stopwatch.StartNew();
+            for (int n = 0; ; n++)
+            {
+                int i = 0;
+                for (int y = h - 1; y >= 0; y--)
+                    for (int x = 0; x < w; x++, i += nBytes)
+                    {
+                        frame[i] = (byte)((x + y) / 2 + 8 * n);
+                        frame[i + 1] = (byte)(y + 2 * n);
+                        frame[i + 2] = (byte)(x + 4 * n);
+                    }
+                Marshal.Copy(frame, 0, buffer, frame.Length);
+                foreach (DSSampleGrabberFilter grabber in Filters.FindAll(f => f is DSSampleGrabberFilter))
+                    grabber.OnSample?.Invoke(grabber, buffer, frame.Length);
+                if (m_evStop.WaitOne(Math.Max(0, (int)((n + 1) * 1000L / 30 - clock.ElapsedMilliseconds))))
+                    break;
+            }
+            Marshal.FreeHGlobal(buffer);
+        }
+    }
+
     public abstract class DSFilterGraphBase
     {
         protected object m_GraphBuilder;
@@ -227,13 +310,15 @@ namespace DirectShow
         public event EventHandler OnPlaybackStop;
 
         /// <summary>
-        /// Builds the graph through OnInitInterfaces; the graph runs only when that succeeds.
+        /// Makes the graph and builds it through OnInitInterfaces; the graph runs only when that succeeds.
         /// </summary>
         public HRESULT Start()
         {
+            m_GraphBuilder = new FilterGraph();
             HRESULT hr = OnInitInterfaces();
             if (COMHelper.SUCCEEDED(hr))
             {
+                ((FilterGraph)m_GraphBuilder).Run();
                 IsStopped = false;
                 OnPlaybackStart?.Invoke(this, EventArgs.Empty);
             }
@@ -241,7 +326,9 @@ namespace DirectShow
         }
         public HRESULT Stop()
         {
+            (m_GraphBuilder as FilterGraph)?.Stop();
             HRESULT hr = OnCloseInterfaces();
+            m_GraphBuilder = null;
             if (!IsStopped)
             {
                 IsStopped = true;

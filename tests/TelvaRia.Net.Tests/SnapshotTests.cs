@@ -11,7 +11,7 @@ namespace TelvaRia.Net.Tests
         /// <summary>
         /// The stand-in's test frame: red climbs with x and green with y.
         /// </summary>
-        static void AssertTestFrame(Bitmap still)
+        internal static void AssertTestFrame(Bitmap still)
         {
             Assert.Equal(new Size(640, 480), still.Size);
             Color origin = still.GetPixel(0, 0);

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TelvaRia.Net.Tests
+{
+    public class DirectShowTests
+    {
+        readonly List<(MESSAGE_FROM_IDEA_INTERFACE Message, object Data)> m_Messages = new List<(MESSAGE_FROM_IDEA_INTERFACE, object)>();
+
+        /// <summary>
+        /// Opens the DirectShow interface as Form1 does, recording the messages it sends.
+        /// </summary>
+        IdeaInterface_DirectShow Open()
+        {
+            Logger.FileLoggerOn = false;
+            IdeaInterface_DirectShow idea = new IdeaInterface_DirectShow((m, o) => { lock (m_Messages) m_Messages.Add((m, o)); }, new PictureBox(), null);
+            Assert.True(idea.Open());
+            return idea;
+        }
+
+        MESSAGE_FROM_IDEA_INTERFACE[] Messages()
+        {
+            lock (m_Messages)
+            {
+                return m_Messages.Select(m => m.Message).ToArray();
+            }
+        }
+
+        [Fact]
+        public void SnapshotIsTheDevicesPicture()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            SnapshotTests.AssertTestFrame((Bitmap)idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+            idea.Close();
+        }
+
+        [Fact]
+        public void RecordCountsTheGrabbedFramesUntilStopped()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            m_Messages.Clear();
+            Assert.True(idea.StartCapture("directshow.avi", CAPTURE_MODE.IMMEDIATE));
+            DisplayTests.Wait(() => Messages().Count(m => m == MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_IMAGE) >= 3);
+            Assert.True(idea.StopCapture());
+            idea.Close();
+
+            MESSAGE_FROM_IDEA_INTERFACE[] messages = Messages();
+            Assert.Equal(new[] { MESSAGE_FROM_IDEA_INTERFACE.FORMAT_CHANGED, MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START, MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_IMAGE }, messages.Take(3).ToArray());
+            Assert.Equal(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP, messages.Last());
+            uint[] frames = m_Messages.Where(m => m.Message == MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_IMAGE).Select(m => ((IdeaImageInfo)m.Data).frameNumber).ToArray();
+            Assert.Equal(Enumerable.Range(1, frames.Length).Select(n => (uint)n), frames);
+        }
+    }
+}
