@@ -26,9 +26,23 @@ namespace IDEACTLSLib.Example
 		public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) { throw new NotImplementedException(); }
 	}
 
-	class Point : IConnectionPoint
+	[ComImport, Guid("6F1D3A52-0C4B-4E8B-9D4A-3B1E2C7A9F10")]
+	class PointClass
 	{
-		public Dictionary<int, object> Sinks = new Dictionary<int, object>();
+	}
+
+	/// <summary>
+	/// A connection point that is a COM object to the runtime, as the control's is, so the providers'
+	/// Marshal.ReleaseComObject accepts it.
+	/// </summary>
+	class Point : PointClass, IConnectionPoint
+	{
+		static Point()
+		{
+			ExtensibleClassFactory.RegisterObjectCreationCallback(Stubs.ComObject.Create);
+		}
+
+		public Dictionary<int, object> Sinks { get; } = new Dictionary<int, object>();
 		int m_LastCookie;
 
 		public void Advise(object pUnkSink, out int pdwCookie) { pdwCookie = ++m_LastCookie; Sinks[pdwCookie] = pUnkSink; }
@@ -77,8 +91,10 @@ namespace IDEACTLSLib.Example
 
 			_DIdeaFGEvents_OnSnapEventHandler onSnap = status => Console.WriteLine("OnSnap: status " + status);
 			Call(fg, "add_OnSnap", onSnap);
-			Call(fg, "add_OnSnap32", (_DIdeaFGEvents_OnSnap32EventHandler)(status => Console.WriteLine("OnSnap32: status " + status)));
-			Call(fg, "add_OnFrameReady", (_DIdeaFGEvents_OnFrameReadyEventHandler)(frame => Console.WriteLine("OnFrameReady: frame " + frame)));
+			_DIdeaFGEvents_OnSnap32EventHandler onSnap32 = status => Console.WriteLine("OnSnap32: status " + status);
+			Call(fg, "add_OnSnap32", onSnap32);
+			_DIdeaFGEvents_OnFrameReadyEventHandler onFrameReady = frame => Console.WriteLine("OnFrameReady: frame " + frame);
+			Call(fg, "add_OnFrameReady", onFrameReady);
 			Call(display, "add_OnPaintDisplay", (_DIdeaDisplayEvents_OnPaintDisplayEventHandler)(() => Console.WriteLine("OnPaintDisplay")));
 			Console.WriteLine("Firing OnSnap(1), OnSnap32(2), OnFrameReady(7), OnPaintDisplay:");
 			Fire(control);
@@ -86,8 +102,13 @@ namespace IDEACTLSLib.Example
 			Call(fg, "remove_OnSnap", onSnap);
 			Console.WriteLine("Removed the OnSnap handler; " + control.Points[typeof(_DIdeaFGEvents).GUID].Sinks.Count + " frame-grabber sinks left. Firing again:");
 			Fire(control);
-			// Removing the last handler or Dispose would call Marshal.ReleaseComObject on the
-			// connection point, which only a real COM object accepts.
+
+			Call(fg, "remove_OnSnap32", onSnap32);
+			Call(fg, "remove_OnFrameReady", onFrameReady);
+			Console.WriteLine("Removed the other frame-grabber handlers (the last removal released the connection point); " + control.Points[typeof(_DIdeaFGEvents).GUID].Sinks.Count + " frame-grabber sinks left.");
+			((IDisposable)display).Dispose();
+			Console.WriteLine("Disposed of the display provider, which held the OnPaintDisplay handler; " + control.Points[typeof(_DIdeaDisplayEvents).GUID].Sinks.Count + " display sinks left. Firing again:");
+			Fire(control);
 		}
 	}
 }
