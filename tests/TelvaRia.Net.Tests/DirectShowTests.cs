@@ -11,13 +11,16 @@ namespace TelvaRia.Net.Tests
         readonly List<(MESSAGE_FROM_IDEA_INTERFACE Message, object Data)> m_Messages = new List<(MESSAGE_FROM_IDEA_INTERFACE, object)>();
 
         /// <summary>
-        /// Opens the DirectShow interface as Form1 does, recording the messages it sends.
+        /// Opens the DirectShow interface as Form1 does, recording the messages it sends; the
+        /// snapshot that Open takes gives the size.
         /// </summary>
         IdeaInterface_DirectShow Open()
         {
             Logger.FileLoggerOn = false;
             IdeaInterface_DirectShow idea = new IdeaInterface_DirectShow((m, o) => { lock (m_Messages) m_Messages.Add((m, o)); }, new PictureBox(), null);
             Assert.True(idea.Open());
+            Assert.Equal(640, idea.InputVideoWidth);
+            Assert.Equal(480, idea.InputVideoHeight);
             return idea;
         }
 

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -35,16 +34,6 @@ namespace TelvaRia.Net.Tests
                 Assert.Equal(settings.sVideoFormatFile, Registry.GetValue(@"HKEY_CURRENT_USER\SOFTWARE\Foresight\IDEA\TelvaRia.Net\API_Settings", "VideoFormatFile", null));
                 Assert.Equal(settings.sVideoFormatFile, ((IdeaApiSettings)board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.SETTINGS_CHANGED)).sVideoFormatFile);
             }
-        }
-
-        [Fact]
-        public void DirectShowInterfaceOpensOnTheStandIns()
-        {
-            IdeaInterface_DirectShow idea = new IdeaInterface_DirectShow((m, o) => { }, new PictureBox(), null);
-            Assert.True(idea.Open());
-            Assert.Equal(640, idea.InputVideoWidth);
-            Assert.Equal(480, idea.InputVideoHeight);
-            idea.Close();
         }
 
         [Fact]
