@@ -279,6 +279,8 @@ namespace DirectShow
             int w = format.Width, h = format.Height, nBytes = format.BitCount / 8;
             byte[] frame = new byte[w * h * nBytes];
             IntPtr buffer = Marshal.AllocHGlobal(frame.Length);
+            // The graph's filters stay as they are while it runs.
+            List<DSFilter> grabbers = Filters.FindAll(f => f is DSSampleGrabberFilter);
             Stopwatch clock = Stopwatch.StartNew();
             for (int n = 0; ; n++)
             {
@@ -291,7 +293,7 @@ namespace DirectShow
                         frame[i + 2] = (byte)(x + 4 * n);
                     }
                 Marshal.Copy(frame, 0, buffer, frame.Length);
-                foreach (DSSampleGrabberFilter grabber in Filters.FindAll(f => f is DSSampleGrabberFilter))
+                foreach (DSSampleGrabberFilter grabber in grabbers)
                     grabber.OnSample?.Invoke(grabber, buffer, frame.Length);
                 if (m_evStop.WaitOne(Math.Max(0, (int)((n + 1) * 1000L / 30 - clock.ElapsedMilliseconds))))
                     break;
