@@ -1496,7 +1496,7 @@ namespace TelvaRia.Net
                 m_LiveStreamInfo.dwSize = (uint)Marshal.SizeOf<LIVESTREAM_INFO>();
                 // Number of stream buffers the SDK is asked to cycle through.
                 m_LiveStreamInfo.dwNumberOfBuffers = m_dwBufferCount;
-                m_LiveStreamInfo.pBufferList = null;
+                m_LiveStreamInfo.pBufferList = IntPtr.Zero;
                 m_LiveStreamInfo.nDataType = (int)CaptureFormat;
                 m_LiveStreamInfo.bDIBTarget = true;
                 m_LiveStreamInfo.nDecimateXorDestWidth = 0;

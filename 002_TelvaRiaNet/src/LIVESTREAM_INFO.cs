@@ -11,7 +11,7 @@ namespace TelvaRia.Net
     {
         public UInt32       dwSize;                 // size of this struct
         // Supplied buffers... nDecimate2, nDataType, & bDIBTarget
-        public IntPtr[]  pBufferList;         // Buffer server list
+        public IntPtr    pBufferList;         // Buffer server list
         /// <summary>
         /// Must equal the length of pBufferList.
         /// </summary>

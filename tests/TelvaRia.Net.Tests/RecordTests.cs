@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -37,13 +38,26 @@ namespace TelvaRia.Net.Tests
         public void RecordWritesTheFramesToAnAviFile()
         {
             string file = Path.Combine(Path.GetTempPath(), "record-immediate.avi");
+            List<string> status = new List<string>();
             using (Board board = new Board())
             {
-                Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.IMMEDIATE));
-                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
-                DisplayTests.Wait(() => Frames(board).Length >= 5);
-                board.Idea.StopCapture();
-                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+                // What reaches the right-hand status panel, joined as Form1 joins it.
+                Logger.StatusDisplayOn = true;
+                Logger.UpdateStatusBarInfoPanel = (pane, text) => { lock (status) status.Add(text); };
+                try
+                {
+                    Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.IMMEDIATE));
+                    board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
+                    DisplayTests.Wait(() => Frames(board).Length >= 5);
+                    board.Idea.StopCapture();
+                    board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+                }
+                finally
+                {
+                    Logger.UpdateStatusBarInfoPanel = null;
+                    Logger.StatusDisplayOn = false;
+                }
+                Assert.DoesNotContain(status, s => s.Contains("Exception"));
 
                 uint[] frames = Frames(board);
                 Assert.Equal(frames.OrderBy(n => n), frames);
