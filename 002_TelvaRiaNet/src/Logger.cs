@@ -22,8 +22,8 @@ namespace TelvaRia.Net {
         }
 
         /// <summary>
-        /// A file is opened only if FileLoggerOn is already true when the logger is built. Set
-        /// FileLoggerOn and LoggerFilename before the first TheInstance access.
+        /// A file is opened when the logger is built with FileLoggerOn true, else at the first line
+        /// logged after FileLoggerOn is turned on. Set LoggerFilename before that.
         /// </summary>
         public Logger() {
             if (m_FileLoggerOn) {
@@ -126,15 +126,13 @@ namespace TelvaRia.Net {
                     String strPassState = (bPassState) ? "Passed" : "FAILED";
                     string strBufOut = string.Format("{0} - {1}", strMainOutputLine, strPassState);
 
-                    // Lines are written only if a writer exists, which means the logger was built
-                    // while FileLoggerOn was true.
+                    // The file is made at the first line logged while FileLoggerOn is true.
                     if (m_FileLoggerOn) {
+                        if (!m_bFileCreated) {
+                            CreateFile();
+                        }
                         if (m_theWriter != null) {
-                            if (!m_bFileCreated) {
-                                CreateFile();
-                            }
-
-                            m_theWriter.WriteLine(strMainOutputLine);
+                            m_theWriter.WriteLine(strBufOut);
                             if (strSubOutputLine != null && strSubOutputLine.Length > 0) {
                                 // A sub line such as "timeout" is written as " ---> timeout" on
                                 // its own line.
@@ -146,8 +144,9 @@ namespace TelvaRia.Net {
 
                     if (m_StatusDisplayOn) {
                         if (UpdateStatusBarInfoPanel != null) {
-                            // Only the main line goes to the status bar, in the right pane.
-                            UpdateStatusBarInfoPanel(STATUS_BAR_PANEL_PANE.RIGHT, strMainOutputLine);
+                            // Only the main line, with its pass state, goes to the status bar, in
+                            // the right pane.
+                            UpdateStatusBarInfoPanel(STATUS_BAR_PANEL_PANE.RIGHT, strBufOut);
                         }
                     }
                 } catch (Exception logexc) {
@@ -158,7 +157,7 @@ namespace TelvaRia.Net {
         }
         //--------------------------------------------------------
         public void Close() {
-            if (m_FileLoggerOn) {
+            if (m_bFileCreated) {
                 try {
                     if (m_theWriter != null) {
                         m_theWriter.Close();

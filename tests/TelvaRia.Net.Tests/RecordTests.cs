@@ -69,6 +69,24 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void LoggedLineShowsWhetherTheStepPassed()
+        {
+            List<string> status = new List<string>();
+            Logger.StatusDisplayOn = true;
+            Logger.UpdateStatusBarInfoPanel = (pane, text) => status.Add(text);
+            try
+            {
+                Logger.TheInstance.OutputString("Record", null, false);
+            }
+            finally
+            {
+                Logger.UpdateStatusBarInfoPanel = null;
+                Logger.StatusDisplayOn = false;
+            }
+            Assert.Equal(new[] { "Record - FAILED" }, status);
+        }
+
+        [Fact]
         public void TriggeredRecordWaitsForTheTrigger()
         {
             string file = Path.Combine(Path.GetTempPath(), "record-triggered.avi");
