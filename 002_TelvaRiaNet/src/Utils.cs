@@ -59,9 +59,8 @@ namespace TelvaRia.Net
                 }
             }
 
-            // At most 24 suffixes are tried; if (1) through (24) all exist, the loop ends and the
-            // name with suffix 24 is returned even though that file already exists.
-            while(bFilenameExists && iFilenameSuffix < 25)
+            // Suffixes (1), (2), ... are tried until one gives a name no file has yet.
+            while(bFilenameExists)
             {
                 // Create the filename requested
                 sbFileName.Clear();
@@ -95,15 +94,23 @@ namespace TelvaRia.Net
 
         private static string GetVideoFileFolder()
         {
-            // 1024 bytes covers the MAX_PATH buffer the shell call writes into. This block is not
-            // freed here, and the call's return value is not checked, so a failed lookup leaves
-            // the buffer contents unspecified.
+            // 1024 bytes covers the MAX_PATH buffer the shell call writes into.
             IntPtr PathResult = Marshal.AllocHGlobal(1024);
-            SHGetSpecialFolderPath(IntPtr.Zero, PathResult, CSIDL_MYVIDEO, 0);
+            try
+            {
+                if (SHGetSpecialFolderPath(IntPtr.Zero, PathResult, CSIDL_MYVIDEO, 0) == 0)
+                {
+                    throw new Exception("Video folder not found!");
+                }
 
-            // Read as ANSI because the import does not set a CharSet, so the ANSI form of the
-            // shell function is the one bound.
-            return Marshal.PtrToStringAnsi(PathResult);
+                // Read as ANSI because the import does not set a CharSet, so the ANSI form of the
+                // shell function is the one bound.
+                return Marshal.PtrToStringAnsi(PathResult);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(PathResult);
+            }
         }
     }
 }

@@ -87,6 +87,27 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void EachRecordingGetsANewFileInTheVideosFolder()
+        {
+            List<string> names = new List<string>();
+            try
+            {
+                // More recordings of one day than the name's counter used to reach.
+                for (int i = 0; i < 25; i++)
+                {
+                    string name = Utils.CreateRecordingFilename("", "RecordTests");
+                    Assert.False(File.Exists(name), name);
+                    File.Create(name).Dispose();
+                    names.Add(name);
+                }
+            }
+            finally
+            {
+                names.ForEach(File.Delete);
+            }
+        }
+
+        [Fact]
         public void TriggeredRecordWaitsForTheTrigger()
         {
             string file = Path.Combine(Path.GetTempPath(), "record-triggered.avi");
