@@ -60,10 +60,10 @@ namespace TelvaRia.Net
             IntPtr pCallbackContext = IntPtr.Zero;
 
             // Zero pointers install no progress callback.
-            SetCallback(pCallback, pCallbackContext);
+            bool bResult = SetCallback(pCallback, pCallbackContext);
 
             // Codec name "None" is passed to the helper before the options are set.
-            SetCodec("None");
+            bResult &= SetCodec("None");
 
             IDEAAVI_OPTIONS IdeaAviOptions;
             // Both limits are percentages; with 80 for each, frames start dropping once the
@@ -77,9 +77,10 @@ namespace TelvaRia.Net
             IntPtr pIdeaAviOptions = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDEAAVI_OPTIONS)));
             // false: the freshly allocated memory holds no old structure to free.
             Marshal.StructureToPtr(IdeaAviOptions, pIdeaAviOptions, false);
-            SetOptions(pIdeaAviOptions);
+            bResult &= SetOptions(pIdeaAviOptions);
+            Marshal.FreeHGlobal(pIdeaAviOptions);
 
-            return true;
+            return bResult;
         }
 
         public bool OpenRecordingFile(String strRecordingFilename, IntPtr pBmpInfo, int nFrameRate)
