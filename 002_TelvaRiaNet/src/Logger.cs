@@ -144,9 +144,8 @@ namespace TelvaRia.Net {
 
                     if (m_StatusDisplayOn) {
                         if (UpdateStatusBarInfoPanel != null) {
-                            // Only the main line, with its pass state, goes to the status bar, in
-                            // the right pane.
-                            UpdateStatusBarInfoPanel(STATUS_BAR_PANEL_PANE.RIGHT, strBufOut);
+                            // Only the main line goes to the status bar, in the right pane.
+                            UpdateStatusBarInfoPanel(STATUS_BAR_PANEL_PANE.RIGHT, strMainOutputLine);
                         }
                     }
                 } catch (Exception logexc) {

@@ -71,19 +71,20 @@ namespace TelvaRia.Net.Tests
         [Fact]
         public void LoggedLineShowsWhetherTheStepPassed()
         {
-            List<string> status = new List<string>();
-            Logger.StatusDisplayOn = true;
-            Logger.UpdateStatusBarInfoPanel = (pane, text) => status.Add(text);
+            string log = Path.GetTempFileName();
+            Logger.TheInstance.LoggerFilename = log;
+            Logger.FileLoggerOn = true;
             try
             {
                 Logger.TheInstance.OutputString("Record", null, false);
             }
             finally
             {
-                Logger.UpdateStatusBarInfoPanel = null;
-                Logger.StatusDisplayOn = false;
+                Logger.FileLoggerOn = false;
+                Logger.TheInstance.Close();
             }
-            Assert.Equal(new[] { "Record - FAILED" }, status);
+            Assert.Equal(new[] { "Record - FAILED" }, File.ReadAllLines(log));
+            File.Delete(log);
         }
 
         [Fact]
