@@ -51,6 +51,7 @@ namespace TelvaRia.Net
         bool m_bLiveJustStarting;
         uint m_nFrameCount;
         bool m_bSnapshotPending;
+        GCHandle m_hSnapData;
         DirectShow.IIdeaWDM m_IdeaControls;
         public override int InputVideoWidth
         {
@@ -162,6 +163,8 @@ namespace TelvaRia.Net
                     }
                     m_VideoCaptureGraph.Dispose();
                     m_VideoCaptureGraph = null;
+                    if (m_hSnapData.IsAllocated)
+                        m_hSnapData.Free();
                     Logger.TheInstance.OutputString("DirectShow - VideoCaptureGraph Released", null, true);
                 }
             }
@@ -331,7 +334,12 @@ namespace TelvaRia.Net
                     byte[] pixels = new byte[ByteCount];
                     Marshal.Copy(data.Scan0, pixels, 0, ByteCount);
                     bitmap.UnlockBits(data);
-                    return data.Scan0;
+                    // The copy stays pinned, so the pointer returned holds until the next
+                    // snapshot or Close frees the handle.
+                    if (m_hSnapData.IsAllocated)
+                        m_hSnapData.Free();
+                    m_hSnapData = GCHandle.Alloc(pixels, GCHandleType.Pinned);
+                    return m_hSnapData.AddrOfPinnedObject();
                 }
             }
             catch (System.Exception e)

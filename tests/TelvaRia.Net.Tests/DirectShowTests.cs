@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -37,6 +39,17 @@ namespace TelvaRia.Net.Tests
         {
             IdeaInterface_DirectShow idea = Open();
             SnapshotTests.AssertTestFrame((Bitmap)idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+            idea.Close();
+        }
+
+        [Fact]
+        public void RawSnapshotPointsAtTheDevicesPixels()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            IntPtr raw = (IntPtr)idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.RAW);
+            // The snapshot bitmap's BGR rows of 640 pixels, top row first: red climbs with x, green with y.
+            Assert.Equal((Marshal.ReadByte(raw, 2) + 10) & 255, Marshal.ReadByte(raw, 10 * 3 + 2));
+            Assert.Equal((Marshal.ReadByte(raw, 1) + 10) & 255, Marshal.ReadByte(raw, 10 * 640 * 3 + 1));
             idea.Close();
         }
 
