@@ -118,10 +118,10 @@ namespace TelvaRia.Net
                 m_VideoCaptureGraph.OnPlaybackStart += new EventHandler(Playback_OnPlaybackStart);
                 m_VideoCaptureGraph.OnPlaybackStop += new EventHandler(Playback_OnPlaybackStop);
 
-                // Always looks for the first matching card (index 0), whatever m_nDevice is. The
-                // snapshot inside starts the graph once, which fills m_nVideoWidth and
-                // m_nVideoHeight for the copies below.
-                result = SelectOurDevice(0);
+                // Looks for this object's card among the matching ones. The snapshot inside
+                // starts the graph once, which fills m_nVideoWidth and m_nVideoHeight for the
+                // copies below.
+                result = SelectOurDevice(m_nDevice);
 
                 Guid clsidUnknown = new Guid(0xB34C2BA3, 0x904B, 0x4080, 0xB4, 0xDC, 0xD7, 0x7E, 0xE8, 0x92, 0x0B, 0x81);
                 // The string Get and Set calls below use this interface. Open fills it, so those
