@@ -743,9 +743,9 @@ namespace TelvaRia.Net
         public virtual int InputVideoWidth
         {
             get {
-                // Unlike the methods above, properties do not fall back to board 1, so device 0
-                // reads slot 0.
-                return Device[m_nSelectedDevice].InputVideoWidth;
+                // Like the methods above, properties use board 1 when device 0 (all boards) is
+                // selected.
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoWidth;
             }
             set { }
         }
@@ -758,7 +758,7 @@ namespace TelvaRia.Net
         public virtual int InputVideoHeight
         {
             get { 
-                return Device[m_nSelectedDevice].InputVideoHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoHeight;
             }
             set { }
         }
@@ -772,12 +772,12 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice].VideoWindow;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow;
             }
             set
             {
                // Assigns the window to the selected board only.
-               Device[m_nSelectedDevice].VideoWindow = value;
+               Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow = value;
             }
         }
 
@@ -788,11 +788,11 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureWidth
         {
             get {
-                return Device[m_nSelectedDevice].ROILiveCaptureWidth;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth;
             }
             set {
                 // ROI values are stored per board, not in this class.
-                Device[m_nSelectedDevice].ROILiveCaptureWidth = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth = value;
             }
         }
 
@@ -803,10 +803,10 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureHeight
         {
             get {
-                return Device[m_nSelectedDevice].ROILiveCaptureHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight;
             }
             set {
-                Device[m_nSelectedDevice].ROILiveCaptureHeight = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight = value;
             }
         }
 
@@ -817,10 +817,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapWidth
         {
             get {
-                return Device[m_nSelectedDevice].ROISnapWidth;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth;
             }
             set {
-                Device[m_nSelectedDevice].ROISnapWidth = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth = value;
             }
         }
 
@@ -831,10 +831,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapHeight
         {
             get {
-                return Device[m_nSelectedDevice].ROISnapHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight;
             }
             set {
-                Device[m_nSelectedDevice].ROISnapHeight = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight = value;
             }
         }
 
@@ -845,11 +845,11 @@ namespace TelvaRia.Net
         public virtual IDEA_TYPE CaptureFormat
         {
             get {
-                return Device[m_nSelectedDevice].CaptureFormat;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat;
             }
             set {
                 // Stored on the selected board; the local capture format field is not updated.
-                Device[m_nSelectedDevice].CaptureFormat = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat = value;
             }
         }
 

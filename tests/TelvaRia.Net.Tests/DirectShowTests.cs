@@ -35,6 +35,16 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void AllBoardsSelectedReadsTheFirstBoardsProperties()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            idea.SelectedDevice = 0;
+            Assert.Equal(640, idea.InputVideoWidth);
+            Assert.NotNull(idea.VideoWindow);
+            idea.Close();
+        }
+
+        [Fact]
         public void SnapshotIsTheDevicesPicture()
         {
             IdeaInterface_DirectShow idea = Open();
