@@ -180,10 +180,13 @@ namespace TelvaRia.Net
                 // layout.
                 nReportSize = (Int16)Marshal.SizeOf(typeof(HD_sReport));
                 nBoardsFound = IDEA_DEFS.nHP_Report(nFlags, nReportSize, pBoardReport);
-                // A negative count is an error from the native call; it is thrown here and turned
-                // into a return of 0 below.
+                // A negative count is an error from the native call; the buffer is freed and the
+                // error thrown here and turned into a return of 0 below.
                 if (nBoardsFound < 0)
+                {
+                    Marshal.FreeHGlobal(pBoardReport);
                     throw new Exception("SDK - n_HPReport");
+                }
 
                 // Zero boards is not an error: the user is told, and the report is still read so
                 // nBoardCount comes from it.
@@ -665,26 +668,28 @@ namespace TelvaRia.Net
         /// </summary>
         public virtual int Set(string sPropertyName, string sValue)
         {
+            int nRetVal = 0;
             try
             {
                 if (m_nSelectedDevice != 0)
                 {
-                    // The board's return value is discarded, so this always returns 0.
-                    Device[m_nSelectedDevice].Set(sPropertyName, sValue);
+                    // The board's return value is passed on to the caller.
+                    nRetVal = Device[m_nSelectedDevice].Set(sPropertyName, sValue);
                 }
                 else
                 {
                     // chose the first board/device if not selected
-                    Device[1].Set(sPropertyName, sValue);
+                    nRetVal = Device[1].Set(sPropertyName, sValue);
                 }
             }
             catch (System.Exception e)
             {
                 Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString(), null, false);
+                nRetVal = -1;
             }
 
-            return (0);
+            return nRetVal;
         }
 
         /// <summary>
