@@ -389,12 +389,13 @@ namespace TelvaRia.Net
         {
             int nRetVal = 0;
             int wPropID = 0;
+            GCHandle gchcStr = default(GCHandle);
             try
             {
                 // The same byte count, 200, is passed as the buffer size below. The buffer is
                 // pinned so native code can write into it.
                 Byte[] cStr = new Byte[200]; // use char rather than TCHAR here
-                GCHandle gchcStr = GCHandle.Alloc(cStr, GCHandleType.Pinned);
+                gchcStr = GCHandle.Alloc(cStr, GCHandleType.Pinned);
                 IntPtr pcStr = gchcStr.AddrOfPinnedObject();
 
                 // Value_Store properties
@@ -427,6 +428,8 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString());
+                if (gchcStr.IsAllocated)
+                    gchcStr.Free();
                 sValue = "";
                 nRetVal = -1;
             }
@@ -441,11 +444,12 @@ namespace TelvaRia.Net
             int nRetVal = 0;
             int wPropID = 0;
             bool bSnapImage = false;
+            IntPtr pcStr = IntPtr.Zero;
             try
             {
-                // Allocated before the name check, so it is freed on every path that does not
-                // throw.
-                IntPtr pcStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sValue);
+                // Allocated before the name check, so it is freed on every path, the exception
+                // path too.
+                pcStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sValue);
 
                 // Value_Store properties
                 if (sPropertyName.Equals("FormatFolder")
@@ -478,6 +482,7 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString());
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pcStr);
                 nRetVal = -1;
             }
             return nRetVal;
@@ -803,11 +808,13 @@ namespace TelvaRia.Net
                         {
                             Logger.TheInstance.OutputString("DirectShow - m_SampleGrabber.InputPin.Connect");
                             hr.Assert();
+                            Marshal.FinalReleaseComObject(m_CaptureGraphBuilder); m_CaptureGraphBuilder = null;
                             return hr;
                         }
                     }
                     // The builder is only needed while connecting pins. It is released here on
-                    // every path that returns normally; early error returns skip it.
+                    // every path that returns normally, and on the failed null renderer path
+                    // above; the earlier error returns skip it.
                     Marshal.FinalReleaseComObject(m_CaptureGraphBuilder); m_CaptureGraphBuilder = null;
                     return hr;
                 }
