@@ -180,10 +180,13 @@ namespace TelvaRia.Net
                 // layout.
                 nReportSize = (Int16)Marshal.SizeOf(typeof(HD_sReport));
                 nBoardsFound = IDEA_DEFS.nHP_Report(nFlags, nReportSize, pBoardReport);
-                // A negative count is an error from the native call; it is thrown here and turned
-                // into a return of 0 below.
+                // A negative count is an error from the native call; the buffer is freed and the
+                // error thrown here and turned into a return of 0 below.
                 if (nBoardsFound < 0)
+                {
+                    Marshal.FreeHGlobal(pBoardReport);
                     throw new Exception("SDK - n_HPReport");
+                }
 
                 // Zero boards is not an error: the user is told, and the report is still read so
                 // nBoardCount comes from it.
@@ -665,26 +668,28 @@ namespace TelvaRia.Net
         /// </summary>
         public virtual int Set(string sPropertyName, string sValue)
         {
+            int nRetVal = 0;
             try
             {
                 if (m_nSelectedDevice != 0)
                 {
-                    // The board's return value is discarded, so this always returns 0.
-                    Device[m_nSelectedDevice].Set(sPropertyName, sValue);
+                    // The board's return value is passed on to the caller.
+                    nRetVal = Device[m_nSelectedDevice].Set(sPropertyName, sValue);
                 }
                 else
                 {
                     // chose the first board/device if not selected
-                    Device[1].Set(sPropertyName, sValue);
+                    nRetVal = Device[1].Set(sPropertyName, sValue);
                 }
             }
             catch (System.Exception e)
             {
                 Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString(), null, false);
+                nRetVal = -1;
             }
 
-            return (0);
+            return nRetVal;
         }
 
         /// <summary>
@@ -743,9 +748,9 @@ namespace TelvaRia.Net
         public virtual int InputVideoWidth
         {
             get {
-                // Unlike the methods above, properties do not fall back to board 1, so device 0
-                // reads slot 0.
-                return Device[m_nSelectedDevice].InputVideoWidth;
+                // Like the methods above, properties use board 1 when device 0 (all boards) is
+                // selected.
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoWidth;
             }
             set { }
         }
@@ -758,7 +763,7 @@ namespace TelvaRia.Net
         public virtual int InputVideoHeight
         {
             get { 
-                return Device[m_nSelectedDevice].InputVideoHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoHeight;
             }
             set { }
         }
@@ -772,12 +777,12 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice].VideoWindow;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow;
             }
             set
             {
                // Assigns the window to the selected board only.
-               Device[m_nSelectedDevice].VideoWindow = value;
+               Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow = value;
             }
         }
 
@@ -788,11 +793,11 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureWidth
         {
             get {
-                return Device[m_nSelectedDevice].ROILiveCaptureWidth;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth;
             }
             set {
                 // ROI values are stored per board, not in this class.
-                Device[m_nSelectedDevice].ROILiveCaptureWidth = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth = value;
             }
         }
 
@@ -803,10 +808,10 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureHeight
         {
             get {
-                return Device[m_nSelectedDevice].ROILiveCaptureHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight;
             }
             set {
-                Device[m_nSelectedDevice].ROILiveCaptureHeight = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight = value;
             }
         }
 
@@ -817,10 +822,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapWidth
         {
             get {
-                return Device[m_nSelectedDevice].ROISnapWidth;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth;
             }
             set {
-                Device[m_nSelectedDevice].ROISnapWidth = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth = value;
             }
         }
 
@@ -831,10 +836,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapHeight
         {
             get {
-                return Device[m_nSelectedDevice].ROISnapHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight;
             }
             set {
-                Device[m_nSelectedDevice].ROISnapHeight = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight = value;
             }
         }
 
@@ -845,11 +850,11 @@ namespace TelvaRia.Net
         public virtual IDEA_TYPE CaptureFormat
         {
             get {
-                return Device[m_nSelectedDevice].CaptureFormat;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat;
             }
             set {
                 // Stored on the selected board; the local capture format field is not updated.
-                Device[m_nSelectedDevice].CaptureFormat = value;
+                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat = value;
             }
         }
 

@@ -51,6 +51,7 @@ namespace TelvaRia.Net
         bool m_bLiveJustStarting;
         uint m_nFrameCount;
         bool m_bSnapshotPending;
+        GCHandle m_hSnapData;
         DirectShow.IIdeaWDM m_IdeaControls;
         public override int InputVideoWidth
         {
@@ -117,10 +118,10 @@ namespace TelvaRia.Net
                 m_VideoCaptureGraph.OnPlaybackStart += new EventHandler(Playback_OnPlaybackStart);
                 m_VideoCaptureGraph.OnPlaybackStop += new EventHandler(Playback_OnPlaybackStop);
 
-                // Always looks for the first matching card (index 0), whatever m_nDevice is. The
-                // snapshot inside starts the graph once, which fills m_nVideoWidth and
-                // m_nVideoHeight for the copies below.
-                result = SelectOurDevice(0);
+                // Looks for this object's card among the matching ones. The snapshot inside
+                // starts the graph once, which fills m_nVideoWidth and m_nVideoHeight for the
+                // copies below.
+                result = SelectOurDevice(m_nDevice);
 
                 Guid clsidUnknown = new Guid(0xB34C2BA3, 0x904B, 0x4080, 0xB4, 0xDC, 0xD7, 0x7E, 0xE8, 0x92, 0x0B, 0x81);
                 // The string Get and Set calls below use this interface. Open fills it, so those
@@ -162,6 +163,8 @@ namespace TelvaRia.Net
                     }
                     m_VideoCaptureGraph.Dispose();
                     m_VideoCaptureGraph = null;
+                    if (m_hSnapData.IsAllocated)
+                        m_hSnapData.Free();
                     Logger.TheInstance.OutputString("DirectShow - VideoCaptureGraph Released", null, true);
                 }
             }
@@ -331,7 +334,12 @@ namespace TelvaRia.Net
                     byte[] pixels = new byte[ByteCount];
                     Marshal.Copy(data.Scan0, pixels, 0, ByteCount);
                     bitmap.UnlockBits(data);
-                    return data.Scan0;
+                    // The copy stays pinned, so the pointer returned holds until the next
+                    // snapshot or Close frees the handle.
+                    if (m_hSnapData.IsAllocated)
+                        m_hSnapData.Free();
+                    m_hSnapData = GCHandle.Alloc(pixels, GCHandleType.Pinned);
+                    return m_hSnapData.AddrOfPinnedObject();
                 }
             }
             catch (System.Exception e)
@@ -381,12 +389,13 @@ namespace TelvaRia.Net
         {
             int nRetVal = 0;
             int wPropID = 0;
+            GCHandle gchcStr = default(GCHandle);
             try
             {
                 // The same byte count, 200, is passed as the buffer size below. The buffer is
                 // pinned so native code can write into it.
                 Byte[] cStr = new Byte[200]; // use char rather than TCHAR here
-                GCHandle gchcStr = GCHandle.Alloc(cStr, GCHandleType.Pinned);
+                gchcStr = GCHandle.Alloc(cStr, GCHandleType.Pinned);
                 IntPtr pcStr = gchcStr.AddrOfPinnedObject();
 
                 // Value_Store properties
@@ -419,6 +428,8 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString());
+                if (gchcStr.IsAllocated)
+                    gchcStr.Free();
                 sValue = "";
                 nRetVal = -1;
             }
@@ -433,11 +444,12 @@ namespace TelvaRia.Net
             int nRetVal = 0;
             int wPropID = 0;
             bool bSnapImage = false;
+            IntPtr pcStr = IntPtr.Zero;
             try
             {
-                // Allocated before the name check, so it is freed on every path that does not
-                // throw.
-                IntPtr pcStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sValue);
+                // Allocated before the name check, so it is freed on every path, the exception
+                // path too.
+                pcStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sValue);
 
                 // Value_Store properties
                 if (sPropertyName.Equals("FormatFolder")
@@ -470,6 +482,7 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString());
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(pcStr);
                 nRetVal = -1;
             }
             return nRetVal;
@@ -795,11 +808,13 @@ namespace TelvaRia.Net
                         {
                             Logger.TheInstance.OutputString("DirectShow - m_SampleGrabber.InputPin.Connect");
                             hr.Assert();
+                            Marshal.FinalReleaseComObject(m_CaptureGraphBuilder); m_CaptureGraphBuilder = null;
                             return hr;
                         }
                     }
                     // The builder is only needed while connecting pins. It is released here on
-                    // every path that returns normally; early error returns skip it.
+                    // every path that returns normally, and on the failed null renderer path
+                    // above; the earlier error returns skip it.
                     Marshal.FinalReleaseComObject(m_CaptureGraphBuilder); m_CaptureGraphBuilder = null;
                     return hr;
                 }

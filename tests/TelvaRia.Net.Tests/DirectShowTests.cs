@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,10 +35,31 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void AllBoardsSelectedReadsTheFirstBoardsProperties()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            idea.SelectedDevice = 0;
+            Assert.Equal(640, idea.InputVideoWidth);
+            Assert.NotNull(idea.VideoWindow);
+            idea.Close();
+        }
+
+        [Fact]
         public void SnapshotIsTheDevicesPicture()
         {
             IdeaInterface_DirectShow idea = Open();
             SnapshotTests.AssertTestFrame((Bitmap)idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+            idea.Close();
+        }
+
+        [Fact]
+        public void RawSnapshotPointsAtTheDevicesPixels()
+        {
+            IdeaInterface_DirectShow idea = Open();
+            IntPtr raw = (IntPtr)idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.RAW);
+            // The snapshot bitmap's BGR rows of 640 pixels, top row first: red climbs with x, green with y.
+            Assert.Equal((Marshal.ReadByte(raw, 2) + 10) & 255, Marshal.ReadByte(raw, 10 * 3 + 2));
+            Assert.Equal((Marshal.ReadByte(raw, 1) + 10) & 255, Marshal.ReadByte(raw, 10 * 640 * 3 + 1));
             idea.Close();
         }
 
