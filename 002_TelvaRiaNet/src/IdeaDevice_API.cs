@@ -400,6 +400,10 @@ namespace TelvaRia.Net
                 {
                     m_RSet = (RSET)Marshal.PtrToStructure(pRSet, typeof(RSET));
                 }
+                else
+                {
+                    Marshal.StructureToPtr(m_RSet, pRSet, false);
+                }
 
                 m_CaptureWidth = m_RSet.lRegisters.lImageWidth;
                 m_CaptureHeight = m_RSet.lRegisters.lImageHeight;

@@ -60,5 +60,20 @@ namespace TelvaRia.Net.Tests
                 Assert.Equal(0, state);
             }
         }
+
+        [Fact]
+        public void UnreadableFormatFileKeepsTheEarlierFormatForTheVideo()
+        {
+            string chp = Path.GetTempFileName();
+            File.WriteAllText(chp, "not a format file");
+            using (Board board = new Board("640x480.chp"))
+            {
+                board.Device.SetVideoFormatFile(chp);
+                Assert.Equal(640, board.Idea.InputVideoWidth);
+                Assert.True(board.Idea.StartDisplay());
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.DISPLAY_IMAGE);
+                board.Idea.StopDisplay();
+            }
+        }
     }
 }
