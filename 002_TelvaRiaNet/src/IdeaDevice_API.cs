@@ -96,6 +96,7 @@ namespace TelvaRia.Net
         private int m_SelectedInput;
         private int m_CaptureTriggerSelect;
         private int m_CaptureTriggerInUse;
+        private CAPTURE_MODE m_CaptureModeInUse;
         private int m_SnapshotTriggerSelect;
         private bool m_bSnapshotTriggerOnce;
         private SNAPSHOT_MODE m_CurrentSnapMode;
@@ -476,6 +477,7 @@ namespace TelvaRia.Net
                 // Removes flag bits such as TRIGGER2 so the switch below only sees the bare
                 // trigger mode.
                 CaptureMode &= CAPTURE_MODE.TRIGGER_MODE_MASK;
+                m_CaptureModeInUse = CaptureMode;
                 // The AVI file and the stream setup come before the thread and stream mode start,
                 // so no buffer arrives before they are ready.
                 PrepareCapture(sCaptureFileName);
@@ -1593,7 +1595,7 @@ namespace TelvaRia.Net
                             // For run-while-level modes the polarity is flipped once streaming
                             // starts, so that the opposite edge of the trigger signal marks where
                             // the run ends.
-                            switch (m_CaptureMode)
+                            switch (m_CaptureModeInUse)
                             {
                                 case CAPTURE_MODE.TRIGGER_RUN_WHILE_LOW:
                                     Set("TriggerPolarity", 1, m_CaptureTriggerInUse);

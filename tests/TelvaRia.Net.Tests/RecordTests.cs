@@ -91,5 +91,24 @@ namespace TelvaRia.Net.Tests
                 board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
             }
         }
+
+        [Fact]
+        public void RunWhileLowRecordTurnsTheTriggerToEndOnTheRisingEdge()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "record-run-while-low.avi");
+            using (Board board = new Board())
+            {
+                // An explicit mode, while the configured one stays immediate.
+                Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.TRIGGER2_RUN_WHILE_LOW));
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_WAIT_TRIGGER);
+                Thread.Sleep(300);
+                board.Idea.ForceTrigger();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_START);
+                board.Idea.Get("TriggerPolarity", out int polarity, 2);
+                Assert.Equal(1, polarity);
+                board.Idea.ForceTrigger();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+            }
+        }
     }
 }
