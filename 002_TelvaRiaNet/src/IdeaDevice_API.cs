@@ -479,8 +479,12 @@ namespace TelvaRia.Net
                 CaptureMode &= CAPTURE_MODE.TRIGGER_MODE_MASK;
                 m_CaptureModeInUse = CaptureMode;
                 // The AVI file and the stream setup come before the thread and stream mode start,
-                // so no buffer arrives before they are ready.
-                PrepareCapture(sCaptureFileName);
+                // so no buffer arrives before they are ready; if they fail, no thread is started.
+                if (!PrepareCapture(sCaptureFileName))
+                {
+                    m_IdeaAVI.CloseRecordingFile();
+                    return false;
+                }
                 m_bCapturing = true;
                 CreateCaptureThread();
 
