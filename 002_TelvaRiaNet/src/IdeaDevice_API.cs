@@ -2132,8 +2132,8 @@ namespace TelvaRia.Net
                     TempStruct.Value = (byte)nValue;
                     Marshal.StructureToPtr<RSET>(m_RSet, TempStruct.pRSet, false);
 
-                    uiSize = (UIntPtr)UpdateVideoSettingLongSize;
-                    pData = Marshal.AllocHGlobal(Marshal.SizeOf<UpdateVideoSettingLong>());
+                    uiSize = (UIntPtr)UpdateVideoSettingSize;
+                    pData = Marshal.AllocHGlobal(UpdateVideoSettingSize);
                     Marshal.StructureToPtr<UpdateVideoSetting>(TempStruct, pData, false);
 
                     IDEA_DEFS.eHP_SetControlValue(m_nBH, sControl, uiSize, pData);
