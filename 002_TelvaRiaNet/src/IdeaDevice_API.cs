@@ -1705,6 +1705,7 @@ namespace TelvaRia.Net
 
                 if (IDEA_DEFS.eHD_GetStreamBuffer(m_hImageHandle, pVidHeaderContainer) == 0)
                 {
+                    Marshal.FreeHGlobal(m_StreamIntPtrToVidHeader);
                     m_StreamIntPtrToVidHeader = Marshal.ReadIntPtr(pVidHeaderContainer);
                     Header = Marshal.PtrToStructure<HDVID_HEADER>(m_StreamIntPtrToVidHeader);
                     pData = Header.pBuffer;
@@ -1740,10 +1741,13 @@ namespace TelvaRia.Net
                 }
                 else
                 {
+                    Marshal.FreeHGlobal(m_StreamIntPtrToVidHeader);
                     pData = new IntPtr();
                     uFrameNumberOut = 0;
                     bResult = false;
                 }
+                Marshal.FreeHGlobal(pVidHeaderContainer);
+                Marshal.FreeHGlobal(pVidHeader);
             }
             catch (Exception e)
             {
