@@ -768,6 +768,7 @@ namespace TelvaRia.Net
 
                 UInt16 eError = IDEA_DEFS.eHD_SnapToBuffer(m_hImageHandle, pFilld);
                 Marshal.FreeHGlobal(pRect);
+                Marshal.FreeHGlobal(pFilld);
 
                 if (eError == 0)
                 {
@@ -877,7 +878,7 @@ namespace TelvaRia.Net
                     }
                     else
                     {
-                        IntPtr pModeListResult = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf<HD_MODELIST>());
+                        IntPtr pModeListResult = IntPtr.Zero;
                         pModeListResult = IDEA_DEFS.pHD_ModeList();
                         if (pModeListResult == IntPtr.Zero)
                         {
@@ -910,7 +911,7 @@ namespace TelvaRia.Net
                     }
                     else
                     {
-                        IntPtr pModeListResult = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf<HD_MODELIST>());
+                        IntPtr pModeListResult = IntPtr.Zero;
                         pModeListResult = IDEA_DEFS.pHD_ModeList();
                         if (pModeListResult == IntPtr.Zero)
                         {
@@ -1124,6 +1125,7 @@ namespace TelvaRia.Net
                     Marshal.StructureToPtr<RSET>(m_RSet, pRSet, true);
 
                     IDEA_DEFS.eHD_RSET_Set(m_hImageHandle, pRSet, 0x2);
+                    Marshal.FreeHGlobal(pRSet);
                 }
                 else
                 {
@@ -1901,6 +1903,7 @@ namespace TelvaRia.Net
 
                 if (IDEA_DEFS.eHP_GetControlValue(m_nBH, "SDTVMode", dwSize, pTemp) != 0)
                 {
+                    Marshal.FreeHGlobal(pTemp);
                     throw new System.Exception("SDK - eHP_GetControlValue");
                 }
 
@@ -2194,6 +2197,7 @@ namespace TelvaRia.Net
                 // terminating zero.
                 if (IDEA_DEFS.eHP_SetControlValue(m_nBH, sControl, (UIntPtr)sValue.Length, nStr) != 0)
                 {
+                    Marshal.FreeHGlobal(nStr);
                     throw new System.Exception("SDK - eHP_SetControlValue");
                 }
 
