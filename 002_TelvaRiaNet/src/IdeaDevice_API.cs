@@ -1080,8 +1080,7 @@ namespace TelvaRia.Net
 
         public override int Set(string sPropertyName, string sValue)
         {
-            SetControl(sPropertyName, sValue);
-            return 0;
+            return SetControl(sPropertyName, sValue);
         }
 
         public override int Set(string sPropertyName, object oData)
@@ -2188,7 +2187,7 @@ namespace TelvaRia.Net
             }
         }
 
-        private void SetControl(string sControl, string sValue)
+        private int SetControl(string sControl, string sValue)
         {
             try
             {
@@ -2208,7 +2207,9 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString(), null, false);
+                return -1;
             }
+            return 0;
         }
 
         private int GetModeFromDeviceType(ushort nDeviceType)
