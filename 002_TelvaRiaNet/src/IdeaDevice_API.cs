@@ -633,8 +633,9 @@ namespace TelvaRia.Net
         {
             try
             {
-                // A second call while a triggered snap waits does not start a new snap; it forces
-                // the trigger so the pending one completes, and returns null.
+                // A second call while a triggered snap waits cancels it and returns null: with the
+                // flag cleared the snap thread drops the image, and the forced trigger ends the
+                // snap the driver holds.
                 if (m_bSnapPending == true)
                 {
                     m_bSnapPending = false;
