@@ -96,6 +96,7 @@ namespace TelvaRia.Net
         private int m_SelectedInput;
         private int m_CaptureTriggerSelect;
         private int m_CaptureTriggerInUse;
+        private CAPTURE_MODE m_CaptureModeInUse;
         private int m_SnapshotTriggerSelect;
         private bool m_bSnapshotTriggerOnce;
         private SNAPSHOT_MODE m_CurrentSnapMode;
@@ -400,6 +401,10 @@ namespace TelvaRia.Net
                 {
                     m_RSet = (RSET)Marshal.PtrToStructure(pRSet, typeof(RSET));
                 }
+                else
+                {
+                    Marshal.StructureToPtr(m_RSet, pRSet, false);
+                }
 
                 m_CaptureWidth = m_RSet.lRegisters.lImageWidth;
                 m_CaptureHeight = m_RSet.lRegisters.lImageHeight;
@@ -472,9 +477,14 @@ namespace TelvaRia.Net
                 // Removes flag bits such as TRIGGER2 so the switch below only sees the bare
                 // trigger mode.
                 CaptureMode &= CAPTURE_MODE.TRIGGER_MODE_MASK;
+                m_CaptureModeInUse = CaptureMode;
                 // The AVI file and the stream setup come before the thread and stream mode start,
-                // so no buffer arrives before they are ready.
-                PrepareCapture(sCaptureFileName);
+                // so no buffer arrives before they are ready; if they fail, no thread is started.
+                if (!PrepareCapture(sCaptureFileName))
+                {
+                    m_IdeaAVI.CloseRecordingFile();
+                    return false;
+                }
                 m_bCapturing = true;
                 CreateCaptureThread();
 
@@ -623,8 +633,9 @@ namespace TelvaRia.Net
         {
             try
             {
-                // A second call while a triggered snap waits does not start a new snap; it forces
-                // the trigger so the pending one completes, and returns null.
+                // A second call while a triggered snap waits cancels it and returns null: with the
+                // flag cleared the snap thread drops the image, and the forced trigger ends the
+                // snap the driver holds.
                 if (m_bSnapPending == true)
                 {
                     m_bSnapPending = false;
@@ -758,6 +769,7 @@ namespace TelvaRia.Net
 
                 UInt16 eError = IDEA_DEFS.eHD_SnapToBuffer(m_hImageHandle, pFilld);
                 Marshal.FreeHGlobal(pRect);
+                Marshal.FreeHGlobal(pFilld);
 
                 if (eError == 0)
                 {
@@ -867,7 +879,7 @@ namespace TelvaRia.Net
                     }
                     else
                     {
-                        IntPtr pModeListResult = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf<HD_MODELIST>());
+                        IntPtr pModeListResult = IntPtr.Zero;
                         pModeListResult = IDEA_DEFS.pHD_ModeList();
                         if (pModeListResult == IntPtr.Zero)
                         {
@@ -900,7 +912,7 @@ namespace TelvaRia.Net
                     }
                     else
                     {
-                        IntPtr pModeListResult = System.Runtime.InteropServices.Marshal.AllocHGlobal(Marshal.SizeOf<HD_MODELIST>());
+                        IntPtr pModeListResult = IntPtr.Zero;
                         pModeListResult = IDEA_DEFS.pHD_ModeList();
                         if (pModeListResult == IntPtr.Zero)
                         {
@@ -1069,8 +1081,7 @@ namespace TelvaRia.Net
 
         public override int Set(string sPropertyName, string sValue)
         {
-            SetControl(sPropertyName, sValue);
-            return 0;
+            return SetControl(sPropertyName, sValue);
         }
 
         public override int Set(string sPropertyName, object oData)
@@ -1114,6 +1125,7 @@ namespace TelvaRia.Net
                     Marshal.StructureToPtr<RSET>(m_RSet, pRSet, true);
 
                     IDEA_DEFS.eHD_RSET_Set(m_hImageHandle, pRSet, 0x2);
+                    Marshal.FreeHGlobal(pRSet);
                 }
                 else
                 {
@@ -1589,7 +1601,7 @@ namespace TelvaRia.Net
                             // For run-while-level modes the polarity is flipped once streaming
                             // starts, so that the opposite edge of the trigger signal marks where
                             // the run ends.
-                            switch (m_CaptureMode)
+                            switch (m_CaptureModeInUse)
                             {
                                 case CAPTURE_MODE.TRIGGER_RUN_WHILE_LOW:
                                     Set("TriggerPolarity", 1, m_CaptureTriggerInUse);
@@ -1695,6 +1707,7 @@ namespace TelvaRia.Net
 
                 if (IDEA_DEFS.eHD_GetStreamBuffer(m_hImageHandle, pVidHeaderContainer) == 0)
                 {
+                    Marshal.FreeHGlobal(m_StreamIntPtrToVidHeader);
                     m_StreamIntPtrToVidHeader = Marshal.ReadIntPtr(pVidHeaderContainer);
                     Header = Marshal.PtrToStructure<HDVID_HEADER>(m_StreamIntPtrToVidHeader);
                     pData = Header.pBuffer;
@@ -1730,10 +1743,13 @@ namespace TelvaRia.Net
                 }
                 else
                 {
+                    Marshal.FreeHGlobal(m_StreamIntPtrToVidHeader);
                     pData = new IntPtr();
                     uFrameNumberOut = 0;
                     bResult = false;
                 }
+                Marshal.FreeHGlobal(pVidHeaderContainer);
+                Marshal.FreeHGlobal(pVidHeader);
             }
             catch (Exception e)
             {
@@ -1887,6 +1903,7 @@ namespace TelvaRia.Net
 
                 if (IDEA_DEFS.eHP_GetControlValue(m_nBH, "SDTVMode", dwSize, pTemp) != 0)
                 {
+                    Marshal.FreeHGlobal(pTemp);
                     throw new System.Exception("SDK - eHP_GetControlValue");
                 }
 
@@ -2122,8 +2139,8 @@ namespace TelvaRia.Net
                     TempStruct.Value = (byte)nValue;
                     Marshal.StructureToPtr<RSET>(m_RSet, TempStruct.pRSet, false);
 
-                    uiSize = (UIntPtr)UpdateVideoSettingLongSize;
-                    pData = Marshal.AllocHGlobal(Marshal.SizeOf<UpdateVideoSettingLong>());
+                    uiSize = (UIntPtr)UpdateVideoSettingSize;
+                    pData = Marshal.AllocHGlobal(UpdateVideoSettingSize);
                     Marshal.StructureToPtr<UpdateVideoSetting>(TempStruct, pData, false);
 
                     IDEA_DEFS.eHP_SetControlValue(m_nBH, sControl, uiSize, pData);
@@ -2171,7 +2188,7 @@ namespace TelvaRia.Net
             }
         }
 
-        private void SetControl(string sControl, string sValue)
+        private int SetControl(string sControl, string sValue)
         {
             try
             {
@@ -2180,6 +2197,7 @@ namespace TelvaRia.Net
                 // terminating zero.
                 if (IDEA_DEFS.eHP_SetControlValue(m_nBH, sControl, (UIntPtr)sValue.Length, nStr) != 0)
                 {
+                    Marshal.FreeHGlobal(nStr);
                     throw new System.Exception("SDK - eHP_SetControlValue");
                 }
 
@@ -2190,7 +2208,9 @@ namespace TelvaRia.Net
             {
                 System.Console.WriteLine("Exception caught: {0}", e);
                 Logger.TheInstance.OutputString(e.ToString(), null, false);
+                return -1;
             }
+            return 0;
         }
 
         private int GetModeFromDeviceType(ushort nDeviceType)
