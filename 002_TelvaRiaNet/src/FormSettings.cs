@@ -176,9 +176,9 @@ namespace TelvaRia.Net
 			PushToUI();
 
 			checkBoxOverrideIdeaSettings.Enabled = false;
-			// Setting the interface combo in PushToUI raises its SelectedIndexChanged handler,
-			// which shows the "not applied" label; clearing it here lets a freshly opened dialog
-			// start unflagged.
+			// Setting the combos in PushToUI raises their SelectedIndexChanged handlers, which
+			// show the "not applied" label; clearing it here lets a freshly opened dialog start
+			// unflagged.
 			ClearModified();
 
 		}
@@ -229,37 +229,39 @@ namespace TelvaRia.Net
 				}
 				else
 				{
-					// The input, snapshot and recording controls are refilled only in this branch;
-					// with override on they keep what they last showed.
 					groupBoxVideoInput.Visible = false;
-
-					//
-					//	Input Handling
-					//
-					checkBoxAutoDetect.Checked = m_bAutoDetect;
-					checkBoxAutoSwitch.Checked = m_bAutoSwitch;
-
-					checkBoxSaveSnapshot.Checked = m_bSaveSnapshot;
-					checkBoxAutoGenSnapFilename.Checked = m_bAutoGenerateSnapFilename;
-					SnapshotLocationTextBox.Text = m_sSnapshotFilename;
-
-					//
-					// Video Input
-					//
-					textBoxFormatFile.Text      = m_sVideoFormatFile;
-					comboBoxCaptureFormat.SelectedIndex = GetSelIndexFromCaptureFormat(m_CaptureFormat);
-
-					//
-					// Recording
-					//
-					checkBoxAutoGenRecordingFilename.Checked = m_bAutoGenerateFilename;
-					RecordingLocationTextBox.Text            = m_sRecordingFilename;
-
-					//
-					// Snapshot Saving
-					//
-					SnapshotLocationTextBox.Text             = m_sSnapshotFilename;
 				}
+
+				// The input, snapshot and recording controls are filled whether the Video Input
+				// group shows or not, since PullFromUI reads them all back on Done.
+
+				//
+				//	Input Handling
+				//
+				checkBoxAutoDetect.Checked = m_bAutoDetect;
+				checkBoxAutoSwitch.Checked = m_bAutoSwitch;
+				comboBoxInput.SelectedIndex = m_SelectedInput;
+
+				checkBoxSaveSnapshot.Checked = m_bSaveSnapshot;
+				checkBoxAutoGenSnapFilename.Checked = m_bAutoGenerateSnapFilename;
+				SnapshotLocationTextBox.Text = m_sSnapshotFilename;
+
+				//
+				// Video Input
+				//
+				textBoxFormatFile.Text      = m_sVideoFormatFile;
+				comboBoxCaptureFormat.SelectedIndex = GetSelIndexFromCaptureFormat(m_CaptureFormat);
+
+				//
+				// Recording
+				//
+				checkBoxAutoGenRecordingFilename.Checked = m_bAutoGenerateFilename;
+				RecordingLocationTextBox.Text            = m_sRecordingFilename;
+
+				//
+				// Snapshot Saving
+				//
+				SnapshotLocationTextBox.Text             = m_sSnapshotFilename;
 
 				UpdateLabels();
 			}
@@ -275,6 +277,7 @@ namespace TelvaRia.Net
 
 			m_bAutoDetect = checkBoxAutoDetect.Checked;
 			m_bAutoSwitch = checkBoxAutoSwitch.Checked;
+			m_SelectedInput = comboBoxInput.SelectedIndex;
 
 			m_sVideoFormatFile  = textBoxFormatFile.Text;
 			m_CaptureFormat     = GetCaptureFormatFromSelIndex(comboBoxCaptureFormat.SelectedIndex);
@@ -288,8 +291,8 @@ namespace TelvaRia.Net
 
 		private void DoSettingsChangedCallback()
 		{
-			// Only the fields assigned below are sent; every other member keeps whatever a new
-			// TelvaRiaSettings holds.
+			// Only the fields assigned below are sent; bSnapshotTriggerOnce, which this dialog
+			// does not hold, keeps whatever a new TelvaRiaSettings holds.
 			TelvaRiaSettings  Settings = new TelvaRiaSettings();
 
 			//
@@ -303,6 +306,18 @@ namespace TelvaRia.Net
 			Settings.bOverrideIdeaSettings = m_bOverrideIdeaSettings;
 
 			//
+			// Input Handling
+			//
+			Settings.bAutoDetect = m_bAutoDetect;
+			Settings.bAutoSwitch = m_bAutoSwitch;
+
+			//
+			// Video Input
+			//
+			Settings.sVideoFormatFile  = m_sVideoFormatFile;
+			Settings.SelectedInput      = m_SelectedInput;
+
+			//
 			// Capture/Snapshot Options
 			//
 			Settings.CaptureMode       = m_CaptureMode;
@@ -314,6 +329,7 @@ namespace TelvaRia.Net
 			//  Recording
 			//
 			Settings.bRecordingEnabled    = m_bRecordingEnabled;
+			Settings.bAutoGenerateFilename = m_bAutoGenerateFilename;
 			Settings.sRecordingFilename   = m_sRecordingFilename;
 
 			//
@@ -385,6 +401,7 @@ namespace TelvaRia.Net
 				textBoxFormatFile.Text   = m_sVideoFormatFile;
 				SetModified();
 			}
+			FileDlg.Dispose();
 		}
 
 		/// <summary>
@@ -882,6 +899,7 @@ namespace TelvaRia.Net
 			this.comboBoxCaptureFormat.Name = "comboBoxCaptureFormat";
 			this.comboBoxCaptureFormat.Size = new Size(98, 21);
 			this.comboBoxCaptureFormat.TabIndex = 39;
+			this.comboBoxCaptureFormat.SelectedIndexChanged += new EventHandler(this.OnNewCaptureFormat);
 			//
 			// label4
 			//

@@ -89,6 +89,8 @@ namespace TelvaRia.Net
                 SetSnapshotTriggerRadioButtons();
                 SetCaptureTriggerRadioButtons();
 
+                checkBoxAutoDetect.Checked                  = m_bAutoDetect;
+                checkBoxAutoSwitch.Checked                  = m_bAutoSwitch;
                 textBoxFormatFile.Text                      = m_sVideoFormatFile;
                 comboBoxCaptureFormat.SelectedIndex         = GetSelIndexFromCaptureFormat(m_CaptureFormat);
 
@@ -107,19 +109,21 @@ namespace TelvaRia.Net
             m_bAutoSwitch = checkBoxAutoSwitch.Checked;
             m_sVideoFormatFile      = textBoxFormatFile.Text;
             
+            // Off keeps a mode button checked (disabled), so the mode buttons count only with a
+            // trigger line selected.
             if (radioCaptureNoTrigger.Checked) {
                 m_CaptureMode = CAPTURE_MODE.IMMEDIATE;
             }
-            if (radioCaptureTriggerOnRisingEdge.Checked) {
+            else if (radioCaptureTriggerOnRisingEdge.Checked) {
                 m_CaptureMode = CAPTURE_MODE.TRIGGER_ON_RISING_EDGE;
             }
-            if (radioCaptureTriggerOnFallingEdge.Checked) {
+            else if (radioCaptureTriggerOnFallingEdge.Checked) {
                 m_CaptureMode = CAPTURE_MODE.TRIGGER_ON_FALLING_EDGE;
             }
-            if (radioCaptureWhileTriggerHigh.Checked) {
+            else if (radioCaptureWhileTriggerHigh.Checked) {
                 m_CaptureMode = CAPTURE_MODE.TRIGGER_RUN_WHILE_HIGH;
             }
-            if (radioCaptureWhileTriggerLow.Checked) {
+            else if (radioCaptureWhileTriggerLow.Checked) {
                 m_CaptureMode = CAPTURE_MODE.TRIGGER_RUN_WHILE_LOW;
             }
 
@@ -137,10 +141,10 @@ namespace TelvaRia.Net
             if (radioSnapshotTriggerOff.Checked) {
                 m_SnapshotMode = SNAPSHOT_MODE.IMMEDIATE;
             }
-            if (radioSnapshotTriggerOnFallingEdge.Checked) {
+            else if (radioSnapshotTriggerOnFallingEdge.Checked) {
                 m_SnapshotMode = SNAPSHOT_MODE.TRIGGER_ON_FALLING_EDGE;
             }
-            if (radioSnapshotTriggerOnRisingEdge.Checked) {
+            else if (radioSnapshotTriggerOnRisingEdge.Checked) {
                 m_SnapshotMode = SNAPSHOT_MODE.TRIGGER_ON_RISING_EDGE;
             }
 
@@ -371,6 +375,7 @@ namespace TelvaRia.Net
                 textBoxFormatFile.Text = m_sVideoFormatFile;                
                 SetModified();
             }
+            f.Dispose();
         }
 
         /// <summary>
