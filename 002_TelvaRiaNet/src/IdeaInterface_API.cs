@@ -40,14 +40,13 @@ namespace TelvaRia.Net
 
 
         /// <summary>
-        /// Reads from Device[m_nSelectedDevice] without checking the selection, so it relies on
-        /// index 0 holding a usable device when nothing is selected.
+        /// Reads from the selected device; with no device selected (index 0), board 1 is read.
         /// </summary>
         public override int InputVideoWidth
         {
             get
             {
-                return Device[m_nSelectedDevice].InputVideoWidth;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoWidth;
             }
 
             set
@@ -63,7 +62,7 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice].InputVideoHeight;
+                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoHeight;
             }
 
             set
@@ -299,6 +298,7 @@ namespace TelvaRia.Net
                 sVideoFormat = dlg.FileName;
             }
             else sVideoFormat = "";
+            dlg.Dispose();
         }
 
         #endregion
