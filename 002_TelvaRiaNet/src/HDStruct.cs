@@ -48,50 +48,50 @@ namespace TelvaRia.Net
 		public Int32 lSyncDelayDeltaSS;	// total sync to sample sync source out delay difference
 	};
 	/// <summary>
-	/// The ByValArray strings and single chars marshal differently from ByValTStr. Check the layout
-	/// against the native struct before reading these fields.
+	/// The strings are native char arrays: 32 chars for each name and each of the 12 mode names, 128
+	/// for the help file.
 	/// </summary>
 	public struct HD_CameraInfo {
-			[MarshalAs (UnmanagedType.ByValArray, SizeConst = 32)]
+			[MarshalAs (UnmanagedType.ByValTStr, SizeConst = 32)]
 			private string szCameraName;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst = 32)]
-			private char aszCameraMode1;
+			private char[] aszCameraMode1;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst = 32)]
-			private char aszCameraMode2;
+			private char[] aszCameraMode2;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode3;
+			private char[] aszCameraMode3;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode4;
+			private char[] aszCameraMode4;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode5;
+			private char[] aszCameraMode5;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode6;
+			private char[] aszCameraMode6;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode7;
+			private char[] aszCameraMode7;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode8;
+			private char[] aszCameraMode8;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode9;
+			private char[] aszCameraMode9;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode10;
+			private char[] aszCameraMode10;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode11;
+			private char[] aszCameraMode11;
 			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
-			private char aszCameraMode12;
-			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
+			private char[] aszCameraMode12;
+			[MarshalAs (UnmanagedType.ByValTStr, SizeConst=32)]
 			private string szCurrentMode;
 			private Int32 nNumModes;
 			private Int32 nExposureType;
 			private UInt16 wExposureFields;
 			private Int32 nIntegrationType;
 			private Int32 nSyncType;
-			[MarshalAs (UnmanagedType.ByValArray, SizeConst=128)]
+			[MarshalAs (UnmanagedType.ByValTStr, SizeConst=128)]
 			private string szCameraHelpFile;
 	};
 	public struct HD_CableInfo {
 			private Int32 iPin;
 			private Int32 iUsage;
-			[MarshalAs (UnmanagedType.ByValArray, SizeConst=32)]
+			[MarshalAs (UnmanagedType.ByValTStr, SizeConst=32)]
 			private string szFunction;
 			/// <summary>
 			/// Pointer to the next cable entry, so entries form a native linked list that is walked
