@@ -28,7 +28,7 @@ namespace TelvaRia.Net
         public int          nRight;				// AOI RIGHT, if any
         public int          nMode;					// Okay to change on-the-fly as long as combination
         // Supplied buffers... nDecimate2, nDataType, & bDIBTarget
-        public IntPtr[]  pBufferList;         /// Buffer server list: ihLiveStreamAllocate()
+        public IntPtr    pBufferList;         /// Buffer server list: ihLiveStreamAllocate()
         public UInt32       dwNumberOfBuffers;      // Number of entries in the above array
 
         // IHINFO allocation parameters  (zeroes default to nWidth x nHeight of RSET)
