@@ -97,10 +97,12 @@ static void signal_event(void *h)
 }
 
 /* IDEA_TYPE of a display or stream to the snapshot format numbers (0 YCbCr 4:2:2, 1 mono 8,
-   3 RGB555, 4 RGB32, 5 RGB24) and their bytes per pixel */
+   3 RGB555, 4 RGB32, 5 RGB24) of its size, and their bytes per pixel; MONO_16, YONLY_16 and
+   YCBCR_16 arrive as RGB32 */
 static int snap_format(int type)
 {
-    return type == 0 ? 1 : type == 5 ? 0 : type == 6 ? 4 : type == 7 ? 3 : 5;
+    return type == 0 || type == 3 ? 1 : type == 2 || type == 4 || type == 5 || type == 6 || type == 12 ? 4
+         : type == 1 || type == 7 || type == 8 || type == 11 ? 3 : 5;
 }
 
 static int bytes_per_pixel(int fmt)

@@ -80,17 +80,25 @@ namespace TelvaRia.Net
             switch (CaptureFormat)
             {
                 case IDEA_TYPE.IDEA_TYPE_MONO_8:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_8:
                     return 1;
                 case IDEA_TYPE.IDEA_TYPE_YCBCR_16:
-                    return 2;
+                    // Arrives as RGB_32, as MONO_16 and YONLY_16 do.
+                    return 4;
+                case IDEA_TYPE.IDEA_TYPE_MONO_10:
                 case IDEA_TYPE.IDEA_TYPE_RGB555_16:
+                case IDEA_TYPE.IDEA_TYPE_RGB565_16:
+                case IDEA_TYPE.IDEA_TYPE_BGR555_16:
                     return 2;
                 case IDEA_TYPE.IDEA_TYPE_RGB_24:
                     return 3;
+                case IDEA_TYPE.IDEA_TYPE_MONO_16:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_16:
                 case IDEA_TYPE.IDEA_TYPE_RGB_32:
+                case IDEA_TYPE.IDEA_TYPE_BGR_32:
                     return 4;
                 default:
-                    // Unknown formats are treated as 3 bytes per pixel, the same as RGB_24.
+                    // BGR_24 and unknown formats are treated as 3 bytes per pixel, the same as RGB_24.
                     return 3;
             }
         }
@@ -362,26 +370,35 @@ namespace TelvaRia.Net
             switch (captureFormat)
             {
                 case IDEA_TYPE.IDEA_TYPE_MONO_8:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_8:
                     snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_MONO_8;
                     break;
 
+                // Snapped as the RGB_32 it arrives as, so the snapshot is the size and layout
+                // GetBytesPerPixel gives.
                 case IDEA_TYPE.IDEA_TYPE_YCBCR_16:
-                    snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_YCBCR_16;
+                    snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_RGB_32;
                     break;
 
                 case IDEA_TYPE.IDEA_TYPE_RGB_24:
                     snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_RGB_24;
                     break;
 
+                case IDEA_TYPE.IDEA_TYPE_MONO_16:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_16:
                 case IDEA_TYPE.IDEA_TYPE_RGB_32:
+                case IDEA_TYPE.IDEA_TYPE_BGR_32:
                     snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_RGB_32;
                     break;
 
+                case IDEA_TYPE.IDEA_TYPE_MONO_10:
                 case IDEA_TYPE.IDEA_TYPE_RGB555_16:
+                case IDEA_TYPE.IDEA_TYPE_RGB565_16:
+                case IDEA_TYPE.IDEA_TYPE_BGR555_16:
                     snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_RGB555_16;
                     break;
 
-                // Unknown capture formats fall back to RGB_24 snapshots, matching
+                // BGR_24 and unknown capture formats fall back to RGB_24 snapshots, matching
                 // GetBytesPerPixel's default of 3 bytes.
                 default:
                     snapFormat = (ushort)IDEA_TYPE_SNAP.IDEA_TYPE_SNAP_RGB_24;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -65,6 +66,24 @@ namespace TelvaRia.Net.Tests
                 int[] header = AviHeader(file);
                 Assert.True(header[0] >= 5);
                 Assert.Equal(new[] { 640, 480 }, header.Skip(1));
+            }
+        }
+
+        [Fact]
+        public void RecordInMono16WritesTheRgb32FramesItArrivesAs()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "record-mono16.avi");
+            using (Board board = new Board(settings: key => key.SetValue("CaptureFormat", (int)IDEA_TYPE.IDEA_TYPE_MONO_16)))
+            {
+                Assert.True(board.Idea.StartCapture(file, CAPTURE_MODE.IMMEDIATE));
+                DisplayTests.Wait(() => Frames(board).Length >= 3);
+                board.Idea.StopCapture();
+                board.WaitFor(MESSAGE_FROM_IDEA_INTERFACE.CAPTURE_STOP);
+                AviHeader(file);
+                // The video stream's BITMAPINFOHEADER follows its "strf" chunk head; biBitCount is at 14.
+                byte[] avi = File.ReadAllBytes(file);
+                int strf = Encoding.ASCII.GetString(avi).IndexOf("strf");
+                Assert.Equal(32, BitConverter.ToInt16(avi, strf + 8 + 14));
             }
         }
 

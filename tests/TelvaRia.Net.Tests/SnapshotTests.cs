@@ -36,6 +36,15 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void SnapshotInYCbCr16ArrivesAsRgb32()
+        {
+            using (Board board = new Board(settings: key => key.SetValue("CaptureFormat", (int)IDEA_TYPE.IDEA_TYPE_YCBCR_16)))
+            {
+                AssertTestFrame((Bitmap)board.Idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP));
+            }
+        }
+
+        [Fact]
         public void FiveStillsKeepTheNewestFourAndSaveSnapshotWritesThemToPictures()
         {
             Form1 form = DisplayTests.ShowMainForm();
