@@ -437,7 +437,7 @@ namespace TelvaRia.Net
                         ePixelFormat = System.Drawing.Imaging.PixelFormat.Format8bppIndexed;
                         break;
                     case 2:
-                        ePixelFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb565;
+                        ePixelFormat = System.Drawing.Imaging.PixelFormat.Format16bppRgb555;
                         break;
                     case 3:
                         ePixelFormat = System.Drawing.Imaging.PixelFormat.Format24bppRgb;
@@ -473,9 +473,11 @@ namespace TelvaRia.Net
 
                 Rectangle rect = new Rectangle(0, 0, Width, Height);
                 System.Drawing.Imaging.BitmapData bmpData = m_Bitmap.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, m_Bitmap.PixelFormat);
-                // One contiguous copy: this gives a correct image only when the bitmap stride
-                // equals Width * BytesPerPixel, with no row padding.
-                System.Runtime.InteropServices.Marshal.Copy(m_ImageBuffer, 0, bmpData.Scan0, nNumBytes);
+                // Row by row: the buffer's rows are unpadded, the bitmap's are padded to its stride.
+                for (int y = 0; y < Height; y++)
+                {
+                    System.Runtime.InteropServices.Marshal.Copy(m_ImageBuffer, y * Width * BytesPerPixel, bmpData.Scan0 + y * bmpData.Stride, Width * BytesPerPixel);
+                }
                 // Must be unlocked before the bitmap is flipped or returned.
                 m_Bitmap.UnlockBits(bmpData);
 
