@@ -302,9 +302,9 @@ namespace TelvaRia.Net
         public string FormatFolder
         {
             get {
-                // Read from the registry on every call, with a fixed default path when the value
-                // is missing.
-                return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\Common", "CHP_DIR", "C:\\Users\\Public\\Documents\\Foresight\\Video Formats");
+                // Read from the registry on every call, with a fixed default path when the key or
+                // the value is missing.
+                return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\Common", "CHP_DIR", null) ?? "C:\\Users\\Public\\Documents\\Foresight\\Video Formats";
 
             }
             set { }
