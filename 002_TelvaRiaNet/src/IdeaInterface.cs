@@ -253,6 +253,8 @@ namespace TelvaRia.Net
                             return false;
                     }                    
                 }
+                // The board's mono support, which the form asks this interface for.
+                m_bCanDoMono = Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].m_bCanDoMono;
             }
             catch (System.Exception e)
             {
@@ -892,9 +894,9 @@ namespace TelvaRia.Net
         public string FormatFolder
         {
             get {
-                // Read from the registry on every call, with a fixed default path when the value
-                // is missing.
-                return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\Common", "CHP_DIR", "C:\\Users\\Public\\Documents\\Foresight\\Video Formats");
+                // Read from the registry on every call, with a fixed default path when the key or
+                // the value is missing.
+                return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\Common", "CHP_DIR", null) ?? "C:\\Users\\Public\\Documents\\Foresight\\Video Formats";
             }
             set { }
         }
@@ -986,16 +988,24 @@ namespace TelvaRia.Net
             switch (CaptureFormat)
             {
                 case IDEA_TYPE.IDEA_TYPE_MONO_8:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_8:
                     return 1;
                 case IDEA_TYPE.IDEA_TYPE_YCBCR_16:
-                    return 2;
+                    // Arrives as RGB_32, as MONO_16 and YONLY_16 do.
+                    return 4;
+                case IDEA_TYPE.IDEA_TYPE_MONO_10:
                 case IDEA_TYPE.IDEA_TYPE_RGB555_16:
+                case IDEA_TYPE.IDEA_TYPE_RGB565_16:
+                case IDEA_TYPE.IDEA_TYPE_BGR555_16:
                     return 2;
                 case IDEA_TYPE.IDEA_TYPE_RGB_24:
                     return 3;
+                case IDEA_TYPE.IDEA_TYPE_MONO_16:
+                case IDEA_TYPE.IDEA_TYPE_YONLY_16:
                 case IDEA_TYPE.IDEA_TYPE_RGB_32:
+                case IDEA_TYPE.IDEA_TYPE_BGR_32:
                     return 4;
-                // Unknown formats are treated as 3 bytes per pixel, the same as RGB_24.
+                // BGR_24 and unknown formats are treated as 3 bytes per pixel, the same as RGB_24.
                 default:
                     return 3;
             }

@@ -57,6 +57,21 @@ namespace TelvaRia.Net.Tests
         }
 
         [Fact]
+        public void TelvaRiaSettingsKeepMonoOnABoardThatDoesMono()
+        {
+            Form1 form = DisplayTests.ShowMainForm();
+            TelvaRiaSettings given = new TelvaRiaSettings();
+            given.IdeaInterfaceType = IDEA_INTERFACE_TYPE.API;
+            given.CaptureFormat = IDEA_TYPE.IDEA_TYPE_MONO_8;
+            TelvaRiaSettings returned = new TelvaRiaSettings();
+
+            PressDone(new FormSettings(null, given, s => returned = s));
+
+            Assert.Equal(IDEA_TYPE.IDEA_TYPE_MONO_8, returned.CaptureFormat);
+            form.Close();
+        }
+
+        [Fact]
         public void IdeaSettingsDoneReturnsTheSettingsItWasGiven()
         {
             // Triggers off: capture and snapshots are immediate.
