@@ -65,7 +65,6 @@ typedef struct {
     long period;
     BUF *buf;
     uint8_t *data;
-    size_t cap;
     void (*cb)(void *, HDR *);
     void *ctx, *evbuf, *evstart, *evstop;
 } RUN;
@@ -204,14 +203,14 @@ static void halt(RUN *r)
         pthread_join(r->th, NULL);
 }
 
-/* The frame memory stays: the program copies a frame it was handed later, on its GUI thread, and
-   may do so after the display was closed and opened again */
 static void release(RUN *r)
 {
     halt(r);
     pthread_mutex_lock(&mu);
     free(r->buf);
+    free(r->data);
     r->buf = NULL;
+    r->data = NULL;
     r->nbuf = 0;
     pthread_mutex_unlock(&mu);
 }
@@ -226,12 +225,7 @@ static void setup(RUN *r, IMG *im, int type, int nbuf)
     r->nbuf = nbuf;
     r->buf = calloc(nbuf, sizeof(BUF));
     size_t size = (size_t)r->w * r->h * bytes_per_pixel(r->fmt);
-    /* room for 4 bytes a pixel, so a late copy in another format stays inside; a block too small
-       for a larger format is left as it is for such copies, and a new one made */
-    if ((size_t)r->w * r->h * 4 * nbuf > r->cap) {
-        r->cap = (size_t)r->w * r->h * 4 * nbuf;
-        r->data = malloc(r->cap);
-    }
+    r->data = malloc(size * nbuf);
     for (int i = 0; i < nbuf; i++) {
         r->buf[i].h.buf = r->data + i * size;
         r->buf[i].h.index = i;

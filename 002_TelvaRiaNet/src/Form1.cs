@@ -779,24 +779,27 @@ namespace TelvaRia.Net
     /// into buffer 2, and otherwise into buffer 1. DisplayStreamedBitmap then frees the handle of
     /// the buffer that is no longer shown, so at most one buffer stays pinned between frames.
     /// </summary>
-    public void DisplayLiveImage(IntPtr pData)
+    public void DisplayLiveImage(byte[] frame)
     {
       int nBitmapToDisplay = 0;
 
-      //Create Bitmap from native data pointer
+      //Create Bitmap from the frame copied out of the native buffer
       lock (DisplayLocker)
       {
         if (m_bDisplaying)
         {
+          // The bitmap replaced is not the one shown, so it is disposed.
           if (m_StoredHandle1.IsAllocated)
           {
             nBitmapToDisplay = 2;
-            m_StoredBitmap2 = CreateLiveBitmap(pData, out m_StoredHandle2);
+            m_StoredBitmap2?.Dispose();
+            m_StoredBitmap2 = CreateLiveBitmap(frame, out m_StoredHandle2);
           }
           else
           {
             nBitmapToDisplay = 1;
-            m_StoredBitmap1 = CreateLiveBitmap(pData, out m_StoredHandle1);
+            m_StoredBitmap1?.Dispose();
+            m_StoredBitmap1 = CreateLiveBitmap(frame, out m_StoredHandle1);
           }
         }
       }
@@ -808,7 +811,7 @@ namespace TelvaRia.Net
           DisplayStreamedBitmap(m_StoredBitmap1, nBitmapToDisplay);
         }
       }
-      else
+      else if (nBitmapToDisplay == 2)
       {
         if (m_StoredBitmap2 != null)
         {
@@ -817,24 +820,26 @@ namespace TelvaRia.Net
       }
     }
     /// <summary>
-    /// The pixels are copied out of pData at once, because the native buffer is only borrowed for
-    /// this call. The copy must stay pinned for as long as the returned Bitmap is used, since a
-    /// GDI+ Bitmap built from a scan pointer reads the caller's memory rather than its own.
+    /// The frame's rows are copied into an array laid out as GDI+ needs. The copy must stay pinned
+    /// for as long as the returned Bitmap is used, since a GDI+ Bitmap built from a scan pointer
+    /// reads the caller's memory rather than its own.
     /// </summary>
-    public Bitmap CreateLiveBitmap(IntPtr pData, out GCHandle myHandle)
+    public Bitmap CreateLiveBitmap(byte[] frame, out GCHandle myHandle)
     {
       Bitmap Bmp = null;
       try
       {
-        // The frame size is bytes per pixel × width × height, for example 3 × 640 × 480 = 921600
-        // bytes for RGB 24. The native buffer must hold at least this many bytes.
-        uint SizeCopied = (uint)(m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth * m_Idea.ROILiveCaptureHeight);
-        byte[] byteArray = new byte[SizeCopied];
-        System.Runtime.InteropServices.Marshal.Copy(pData, byteArray, 0, (int)SizeCopied);
+        // The frame's rows are unpadded, bytes per pixel × width, for example 3 × 640 = 1920 bytes
+        // for RGB 24. GDI+ needs the stride to be a multiple of four, so each row is copied into
+        // a row rounded up to one: 641 pixels of Mono 8 go into rows of 644 bytes.
+        int nFrameRowBytes = m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth;
+        int lRowBytes = (nFrameRowBytes + 3) & ~3;
+        byte[] byteArray = new byte[lRowBytes * m_Idea.ROILiveCaptureHeight];
+        for (int nRow = 0; nRow < m_Idea.ROILiveCaptureHeight; nRow++)
+        {
+          Buffer.BlockCopy(frame, nRow * nFrameRowBytes, byteArray, nRow * lRowBytes, nFrameRowBytes);
+        }
 
-        // Rows are treated as unpadded. GDI+ needs the stride to be a multiple of four, which
-        // holds for 640 × 3 = 1920 but not for every width.
-        int lRowBytes = (m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth);
         PixelFormat bitmapFormat = GetBitmapPixelFormatFromCaptureFormat(m_CaptureFormat);
         myHandle = GCHandle.Alloc(byteArray, GCHandleType.Pinned);
 
@@ -847,6 +852,18 @@ namespace TelvaRia.Net
             lRowBytes,                      // bytes per row
             bitmapFormat,                   // pixel format
             dataPointer);                   // data pointer
+
+        // A new indexed bitmap keeps its default colour palette, so a mono frame gets a grey ramp.
+        // Image.Palette returns a copy, which has to be assigned back to take effect.
+        if (bitmapFormat == PixelFormat.Format8bppIndexed)
+        {
+          ColorPalette palette = Bmp.Palette;
+          for (int colorIndex = 0; colorIndex < 256; colorIndex++)
+          {
+            palette.Entries[colorIndex] = Color.FromArgb(255, colorIndex, colorIndex, colorIndex);
+          }
+          Bmp.Palette = palette;
+        }
 
         return Bmp;
       }
@@ -1536,9 +1553,11 @@ namespace TelvaRia.Net
           case MESSAGE_FROM_IDEA_INTERFACE.DISPLAY_IMAGE:
             {
               DisplayLiveImageCallback myCallback = new DisplayLiveImageCallback(DisplayLiveImage);
-              // Only the pointer crosses threads. The native buffer has to stay valid until
-              // DisplayLiveImage copies it on the GUI thread.
-              this.BeginInvoke(myCallback, new object[] { (IntPtr)IdeaMessageObject });
+              // The driver takes its buffer back as soon as this call returns, so the frame is
+              // copied here and only the copy crosses threads.
+              byte[] frame = new byte[m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth * m_Idea.ROILiveCaptureHeight];
+              Marshal.Copy((IntPtr)IdeaMessageObject, frame, 0, frame.Length);
+              this.BeginInvoke(myCallback, new object[] { frame });
               break;
             }
           case MESSAGE_FROM_IDEA_INTERFACE.SNAPSHOT_IMAGE:
@@ -1839,7 +1858,7 @@ namespace TelvaRia.Net
     public delegate void SetIdeaInterfaceCallback(IDEA_INTERFACE_TYPE IdeaInterfaceType);
     public delegate void UpdateStatusBarInfoPanelCallback(STATUS_BAR_PANEL_PANE pane, string strInfo);
     public delegate void UpdateUICallback(bool bStartLive, bool bStartRecord, bool bUpdateImmediately);
-    public delegate void DisplayLiveImageCallback(IntPtr pData);
+    public delegate void DisplayLiveImageCallback(byte[] frame);
     public delegate void DisplayStreamedBitmapCallback(Bitmap bmp, int nIndexToUse);
     public delegate void SnapshotCallback();
     public delegate void QueueSnapshotCallback(Bitmap bmp);

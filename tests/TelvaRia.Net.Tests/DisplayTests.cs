@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -31,14 +34,24 @@ namespace TelvaRia.Net.Tests
         /// <summary>
         /// Shows the main window as Program does, once the API interface is open on a sample format.
         /// </summary>
-        internal static Form1 ShowMainForm()
+        internal static Form1 ShowMainForm(string chp = "640x480.chp")
         {
-            new Board().Dispose();
+            new Board(chp).Dispose();
             Form1 form = new Form1();
             Program.myMainForm = form;
             form.Show();
             PumpUntil(() => form.Text == "TelvaRia.net - IdeaInterface_API");
             return form;
+        }
+
+        /// <summary>
+        /// A format 641 pixels wide, whose rows of 1 or 3 bytes a pixel are no multiple of four bytes.
+        /// </summary>
+        internal static string UnalignedChp()
+        {
+            string chp = Path.Combine(Path.GetTempPath(), "641x480.chp");
+            File.WriteAllText(chp, File.ReadAllText(Board.Chp("640x480.chp")).Replace("lImageWidth=640", "lImageWidth=641"));
+            return chp;
         }
 
         [Fact]
@@ -70,6 +83,73 @@ namespace TelvaRia.Net.Tests
             }
             form.StopDisplay();
             Assert.False(form.m_bDisplaying);
+            form.Close();
+        }
+
+        [Fact]
+        public void StopKeepsTheLastFrameShown()
+        {
+            Form1 form = ShowMainForm();
+            PictureBox live = (PictureBox)form.Controls.Find("LivePictureBox", true)[0];
+            form.StartDisplay();
+            PumpUntil(() => form.m_StoredBitmap2 != null && live.Image == form.m_StoredBitmap1);
+            Image last = live.Image;
+
+            // Frames that arrive while the window is busy are still queued when Stop is clicked.
+            Thread.Sleep(300);
+            form.StopDisplay();
+            Application.DoEvents();
+            Assert.Same(last, live.Image);
+            form.Close();
+        }
+
+        [Fact]
+        public void MonoPlayAtAWidthOfUnalignedRowsShowsGreyFrames()
+        {
+            Form1 form = ShowMainForm();
+            PictureBox live = (PictureBox)form.Controls.Find("LivePictureBox", true)[0];
+            IdeaInterface idea = (IdeaInterface)typeof(Form1).GetField("m_Idea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            form.StartDisplay();
+
+            // Done in Idea Interface Settings with Mono 8 on a format 641 pixels wide.
+            object current = new IdeaApiSettings();
+            idea.Get("Settings", ref current);
+            IdeaApiSettings settings = (IdeaApiSettings)current;
+            settings.sVideoFormatFile = UnalignedChp();
+            settings.CaptureFormat = IDEA_TYPE.IDEA_TYPE_MONO_8;
+            ((IdeaDevice_API)idea.Device[1]).OnSettingsChanged(settings);
+            PumpUntil(() => live.Image != null && live.Image.PixelFormat == PixelFormat.Format8bppIndexed);
+
+            lock (form.DisplayLocker)
+            {
+                Bitmap frame = (Bitmap)live.Image;
+                Assert.Equal(641, frame.Width);
+                // Grey: the mono frame is drawn through a grey ramp palette.
+                Assert.All(Enumerable.Range(0, 16).Select(x => frame.GetPixel(x * 40, 100)), c => Assert.True(c.R == c.G && c.G == c.B));
+            }
+            form.Close();
+        }
+
+        [Fact]
+        public void ALiveFrameIsShownAsHandedOverThoughTheDriverReusesItsBuffer()
+        {
+            Form1 form = ShowMainForm();
+            PictureBox live = (PictureBox)form.Controls.Find("LivePictureBox", true)[0];
+            // Play is on, and the frame, RGB 24 as the form starts in, comes from the test.
+            form.m_bDisplaying = true;
+            int size = 3 * 640 * 480;
+            IntPtr buffer = Marshal.AllocHGlobal(size);
+            Marshal.Copy(Enumerable.Repeat((byte)0x40, size).ToArray(), 0, buffer, size);
+
+            // The driver's display thread hands the frame over, and reuses the buffer once the call returns.
+            Thread driver = new Thread(() => form.OnIdeaInterfaceMessage(MESSAGE_FROM_IDEA_INTERFACE.DISPLAY_IMAGE, buffer));
+            driver.Start();
+            driver.Join();
+            Marshal.Copy(new byte[size], 0, buffer, size);
+            PumpUntil(() => live.Image != null);
+
+            Assert.Equal(0x40, ((Bitmap)live.Image).GetPixel(0, 0).R);
+            Marshal.FreeHGlobal(buffer);
             form.Close();
         }
     }
