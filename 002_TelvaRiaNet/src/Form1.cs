@@ -1017,9 +1017,9 @@ namespace TelvaRia.Net
         //NOTE: The size of the current buffer that is using this image could be different from the image here.
         int bytesPerPixel = m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat); //not available until Open() is complete
         Rectangle rect_original = new Rectangle(0, 0, bmp.Width, bmp.Height);
-        // This copy assumes unpadded rows of bytes per pixel × width. The destination bitmap must
-        // have the same size as the source, since the same rectangle locks both.
-        int arraySize = (bytesPerPixel * bmp.Width * bmp.Height);
+        // GDI+ pads each row of bytes per pixel × width to a multiple of four bytes. The destination
+        // bitmap must have the same size as the source, since the same rectangle locks both.
+        int arraySize = (((bytesPerPixel * bmp.Width + 3) & ~3) * bmp.Height);
         byte[] rgbValues = new byte[arraySize];
 
         BitmapData bmpData_original = bmp.LockBits(rect_original, ImageLockMode.ReadWrite, bmp.PixelFormat);
@@ -1162,6 +1162,8 @@ namespace TelvaRia.Net
       int candidateIndex = -1;
       if (switchCandidate != null)
       {
+        // All thumbnails share this menu, so it is named after the one it was opened on.
+        switchCandidate.Name = "SaveFileIndex " + Array.IndexOf(m_SnapshotPictureBox, switchCandidate.SourceControl);
         if (switchCandidate.Name == "SaveFileIndex 0")
         {
           candidateIndex = 0;
@@ -1212,18 +1214,20 @@ namespace TelvaRia.Net
     /// </summary>
     private static void SaveImage(Image im, string destPath)
     {
-      // The format is chosen by substring anywhere in the path, and later checks win, so
-      // "a.bmp.png" is saved as PNG. Any other extension, ".jpg" included, falls back to JPEG.
+      // The format is chosen by substring anywhere in the path, in any case, and later checks
+      // win, so "a.bmp.PNG" is saved as PNG. Any other extension, ".jpg" included, falls back to
+      // JPEG.
       ImageFormat imageFormat = ImageFormat.Jpeg;
-      if (destPath.Contains(".bmp"))
+      string sLowerPath = destPath.ToLowerInvariant();
+      if (sLowerPath.Contains(".bmp"))
       {
         imageFormat = ImageFormat.Bmp;
       }
-      if (destPath.Contains(".gif"))
+      if (sLowerPath.Contains(".gif"))
       {
         imageFormat = ImageFormat.Gif;
       }
-      if (destPath.Contains(".png"))
+      if (sLowerPath.Contains(".png"))
       {
         imageFormat = ImageFormat.Png;
       }

@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TelvaRia.Net.Tests
@@ -66,6 +69,49 @@ namespace TelvaRia.Net.Tests
             using (Bitmap file = new Bitmap(saved))
             {
                 Assert.Equal(Color.Cyan.ToArgb(), file.GetPixel(0, 0).ToArgb());
+            }
+            form.Close();
+        }
+
+        [Fact]
+        public void AStillAtAWidthOfUnalignedRowsIsShownWhole()
+        {
+            Form1 form = DisplayTests.ShowMainForm(DisplayTests.UnalignedChp());
+            Bitmap still = new Bitmap(641, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Graphics.FromImage(still).Clear(Color.Red);
+            form.QueueSnapshot(still);
+
+            Assert.Equal(Color.Red.ToArgb(), ((Bitmap)form.m_SnapshotPictureBox[0].Image).GetPixel(640, 479).ToArgb());
+            form.Close();
+        }
+
+        [Fact]
+        public void SaveFileAsSavesTheThumbnailItWasChosenOn()
+        {
+            Form1 form = DisplayTests.ShowMainForm();
+            Directory.CreateDirectory(form.m_snapFolder);
+            form.m_sSnapshotFilename = "save-file-as.png";
+            string saved = Path.Combine(form.m_snapFolder, form.m_sSnapshotFilename);
+            File.Delete(saved);
+            foreach (Color color in new[] { Color.Red, Color.Lime })
+            {
+                Bitmap still = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                Graphics.FromImage(still).Clear(color);
+                form.QueueSnapshot(still);
+            }
+
+            // Right-click on the older thumbnail, "Save File As", and Save in the dialog.
+            PictureBox older = form.m_SnapshotPictureBox[0];
+            const int WM_CONTEXTMENU = 0x7B;
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older, new object[] { Message.Create(older.Handle, WM_CONTEXTMENU, older.Handle, (IntPtr)(-1)) });
+            System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
+            save.Tick += (s, e) => { save.Stop(); ((Button)Application.OpenForms.Cast<Form>().First(f => !(f is Form1)).AcceptButton).PerformClick(); };
+            save.Start();
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older.ContextMenuStrip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+
+            using (Bitmap file = new Bitmap(saved))
+            {
+                Assert.Equal(Color.Red.ToArgb(), file.GetPixel(0, 0).ToArgb());
             }
             form.Close();
         }
