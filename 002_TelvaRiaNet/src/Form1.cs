@@ -292,16 +292,16 @@ namespace TelvaRia.Net
     public string GetRegistryString(string sValueName, string sDefault)
     {
       // Registry.GetValue returns the default only when the value is missing. When the key itself
-      // is missing it returns null, and the cast gives null.
-      return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, sDefault);
+      // is missing it returns null, so the default is given then too.
+      return (string)(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, sDefault) ?? sDefault);
     }
     /// <summary>
     /// Get int from registry; return the default if not found.
     /// </summary>
     public int GetRegistryInt(string sValueName, int nDefault)
     {
-      // When the key is missing GetValue returns null, and unboxing null to int throws.
-      return (int)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, nDefault);
+      // When the key is missing GetValue returns null, so the default is given then too.
+      return (int)(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, nDefault) ?? nDefault);
     }
     /// <summary>
     /// Write string to registry under IDEA node.
