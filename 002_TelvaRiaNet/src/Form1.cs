@@ -292,16 +292,16 @@ namespace TelvaRia.Net
     public string GetRegistryString(string sValueName, string sDefault)
     {
       // Registry.GetValue returns the default only when the value is missing. When the key itself
-      // is missing it returns null, and the cast gives null.
-      return (string)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, sDefault);
+      // is missing it returns null, so the default is given then too.
+      return (string)(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, sDefault) ?? sDefault);
     }
     /// <summary>
     /// Get int from registry; return the default if not found.
     /// </summary>
     public int GetRegistryInt(string sValueName, int nDefault)
     {
-      // When the key is missing GetValue returns null, and unboxing null to int throws.
-      return (int)Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, nDefault);
+      // When the key is missing GetValue returns null, so the default is given then too.
+      return (int)(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Foresight\\IDEA\\TelvaRia.Net", sValueName, nDefault) ?? nDefault);
     }
     /// <summary>
     /// Write string to registry under IDEA node.
@@ -779,24 +779,27 @@ namespace TelvaRia.Net
     /// into buffer 2, and otherwise into buffer 1. DisplayStreamedBitmap then frees the handle of
     /// the buffer that is no longer shown, so at most one buffer stays pinned between frames.
     /// </summary>
-    public void DisplayLiveImage(IntPtr pData)
+    public void DisplayLiveImage(byte[] frame)
     {
       int nBitmapToDisplay = 0;
 
-      //Create Bitmap from native data pointer
+      //Create Bitmap from the frame copied out of the native buffer
       lock (DisplayLocker)
       {
         if (m_bDisplaying)
         {
+          // The bitmap replaced is not the one shown, so it is disposed.
           if (m_StoredHandle1.IsAllocated)
           {
             nBitmapToDisplay = 2;
-            m_StoredBitmap2 = CreateLiveBitmap(pData, out m_StoredHandle2);
+            m_StoredBitmap2?.Dispose();
+            m_StoredBitmap2 = CreateLiveBitmap(frame, out m_StoredHandle2);
           }
           else
           {
             nBitmapToDisplay = 1;
-            m_StoredBitmap1 = CreateLiveBitmap(pData, out m_StoredHandle1);
+            m_StoredBitmap1?.Dispose();
+            m_StoredBitmap1 = CreateLiveBitmap(frame, out m_StoredHandle1);
           }
         }
       }
@@ -808,7 +811,7 @@ namespace TelvaRia.Net
           DisplayStreamedBitmap(m_StoredBitmap1, nBitmapToDisplay);
         }
       }
-      else
+      else if (nBitmapToDisplay == 2)
       {
         if (m_StoredBitmap2 != null)
         {
@@ -817,24 +820,26 @@ namespace TelvaRia.Net
       }
     }
     /// <summary>
-    /// The pixels are copied out of pData at once, because the native buffer is only borrowed for
-    /// this call. The copy must stay pinned for as long as the returned Bitmap is used, since a
-    /// GDI+ Bitmap built from a scan pointer reads the caller's memory rather than its own.
+    /// The frame's rows are copied into an array laid out as GDI+ needs. The copy must stay pinned
+    /// for as long as the returned Bitmap is used, since a GDI+ Bitmap built from a scan pointer
+    /// reads the caller's memory rather than its own.
     /// </summary>
-    public Bitmap CreateLiveBitmap(IntPtr pData, out GCHandle myHandle)
+    public Bitmap CreateLiveBitmap(byte[] frame, out GCHandle myHandle)
     {
       Bitmap Bmp = null;
       try
       {
-        // The frame size is bytes per pixel × width × height, for example 3 × 640 × 480 = 921600
-        // bytes for RGB 24. The native buffer must hold at least this many bytes.
-        uint SizeCopied = (uint)(m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth * m_Idea.ROILiveCaptureHeight);
-        byte[] byteArray = new byte[SizeCopied];
-        System.Runtime.InteropServices.Marshal.Copy(pData, byteArray, 0, (int)SizeCopied);
+        // The frame's rows are unpadded, bytes per pixel × width, for example 3 × 640 = 1920 bytes
+        // for RGB 24. GDI+ needs the stride to be a multiple of four, so each row is copied into
+        // a row rounded up to one: 641 pixels of Mono 8 go into rows of 644 bytes.
+        int nFrameRowBytes = m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth;
+        int lRowBytes = (nFrameRowBytes + 3) & ~3;
+        byte[] byteArray = new byte[lRowBytes * m_Idea.ROILiveCaptureHeight];
+        for (int nRow = 0; nRow < m_Idea.ROILiveCaptureHeight; nRow++)
+        {
+          Buffer.BlockCopy(frame, nRow * nFrameRowBytes, byteArray, nRow * lRowBytes, nFrameRowBytes);
+        }
 
-        // Rows are treated as unpadded. GDI+ needs the stride to be a multiple of four, which
-        // holds for 640 × 3 = 1920 but not for every width.
-        int lRowBytes = (m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth);
         PixelFormat bitmapFormat = GetBitmapPixelFormatFromCaptureFormat(m_CaptureFormat);
         myHandle = GCHandle.Alloc(byteArray, GCHandleType.Pinned);
 
@@ -847,6 +852,18 @@ namespace TelvaRia.Net
             lRowBytes,                      // bytes per row
             bitmapFormat,                   // pixel format
             dataPointer);                   // data pointer
+
+        // A new indexed bitmap keeps its default colour palette, so a mono frame gets a grey ramp.
+        // Image.Palette returns a copy, which has to be assigned back to take effect.
+        if (bitmapFormat == PixelFormat.Format8bppIndexed)
+        {
+          ColorPalette palette = Bmp.Palette;
+          for (int colorIndex = 0; colorIndex < 256; colorIndex++)
+          {
+            palette.Entries[colorIndex] = Color.FromArgb(255, colorIndex, colorIndex, colorIndex);
+          }
+          Bmp.Palette = palette;
+        }
 
         return Bmp;
       }
@@ -1000,9 +1017,9 @@ namespace TelvaRia.Net
         //NOTE: The size of the current buffer that is using this image could be different from the image here.
         int bytesPerPixel = m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat); //not available until Open() is complete
         Rectangle rect_original = new Rectangle(0, 0, bmp.Width, bmp.Height);
-        // This copy assumes unpadded rows of bytes per pixel × width. The destination bitmap must
-        // have the same size as the source, since the same rectangle locks both.
-        int arraySize = (bytesPerPixel * bmp.Width * bmp.Height);
+        // GDI+ pads each row of bytes per pixel × width to a multiple of four bytes. The destination
+        // bitmap must have the same size as the source, since the same rectangle locks both.
+        int arraySize = (((bytesPerPixel * bmp.Width + 3) & ~3) * bmp.Height);
         byte[] rgbValues = new byte[arraySize];
 
         BitmapData bmpData_original = bmp.LockBits(rect_original, ImageLockMode.ReadWrite, bmp.PixelFormat);
@@ -1145,6 +1162,8 @@ namespace TelvaRia.Net
       int candidateIndex = -1;
       if (switchCandidate != null)
       {
+        // All thumbnails share this menu, so it is named after the one it was opened on.
+        switchCandidate.Name = "SaveFileIndex " + Array.IndexOf(m_SnapshotPictureBox, switchCandidate.SourceControl);
         if (switchCandidate.Name == "SaveFileIndex 0")
         {
           candidateIndex = 0;
@@ -1195,18 +1214,20 @@ namespace TelvaRia.Net
     /// </summary>
     private static void SaveImage(Image im, string destPath)
     {
-      // The format is chosen by substring anywhere in the path, and later checks win, so
-      // "a.bmp.png" is saved as PNG. Any other extension, ".jpg" included, falls back to JPEG.
+      // The format is chosen by substring anywhere in the path, in any case, and later checks
+      // win, so "a.bmp.PNG" is saved as PNG. Any other extension, ".jpg" included, falls back to
+      // JPEG.
       ImageFormat imageFormat = ImageFormat.Jpeg;
-      if (destPath.Contains(".bmp"))
+      string sLowerPath = destPath.ToLowerInvariant();
+      if (sLowerPath.Contains(".bmp"))
       {
         imageFormat = ImageFormat.Bmp;
       }
-      if (destPath.Contains(".gif"))
+      if (sLowerPath.Contains(".gif"))
       {
         imageFormat = ImageFormat.Gif;
       }
-      if (destPath.Contains(".png"))
+      if (sLowerPath.Contains(".png"))
       {
         imageFormat = ImageFormat.Png;
       }
@@ -1536,9 +1557,11 @@ namespace TelvaRia.Net
           case MESSAGE_FROM_IDEA_INTERFACE.DISPLAY_IMAGE:
             {
               DisplayLiveImageCallback myCallback = new DisplayLiveImageCallback(DisplayLiveImage);
-              // Only the pointer crosses threads. The native buffer has to stay valid until
-              // DisplayLiveImage copies it on the GUI thread.
-              this.BeginInvoke(myCallback, new object[] { (IntPtr)IdeaMessageObject });
+              // The driver takes its buffer back as soon as this call returns, so the frame is
+              // copied here and only the copy crosses threads.
+              byte[] frame = new byte[m_Idea.GetBytesPerPixel(m_Idea.CaptureFormat) * m_Idea.ROILiveCaptureWidth * m_Idea.ROILiveCaptureHeight];
+              Marshal.Copy((IntPtr)IdeaMessageObject, frame, 0, frame.Length);
+              this.BeginInvoke(myCallback, new object[] { frame });
               break;
             }
           case MESSAGE_FROM_IDEA_INTERFACE.SNAPSHOT_IMAGE:
@@ -1839,7 +1862,7 @@ namespace TelvaRia.Net
     public delegate void SetIdeaInterfaceCallback(IDEA_INTERFACE_TYPE IdeaInterfaceType);
     public delegate void UpdateStatusBarInfoPanelCallback(STATUS_BAR_PANEL_PANE pane, string strInfo);
     public delegate void UpdateUICallback(bool bStartLive, bool bStartRecord, bool bUpdateImmediately);
-    public delegate void DisplayLiveImageCallback(IntPtr pData);
+    public delegate void DisplayLiveImageCallback(byte[] frame);
     public delegate void DisplayStreamedBitmapCallback(Bitmap bmp, int nIndexToUse);
     public delegate void SnapshotCallback();
     public delegate void QueueSnapshotCallback(Bitmap bmp);
