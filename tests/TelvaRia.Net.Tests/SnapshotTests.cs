@@ -130,7 +130,7 @@ namespace TelvaRia.Net.Tests
             const int WM_CONTEXTMENU = 0x7B;
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older, new object[] { Message.Create(older.Handle, WM_CONTEXTMENU, older.Handle, (IntPtr)(-1)) });
             System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
-            save.Tick += (s, e) => { save.Stop(); ((Button)Application.OpenForms.Cast<Form>().First(f => !(f is Form1)).AcceptButton).PerformClick(); };
+            save.Tick += (s, e) => { save.Stop(); ((Button)Application.OpenForms.Cast<Form>().Last(f => f.Modal).AcceptButton).PerformClick(); };
             save.Start();
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older.ContextMenuStrip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
 
