@@ -1128,11 +1128,8 @@ namespace TelvaRia.Net
             m_SnapshotPictureBox[nSnapshotIndex].ContextMenuStrip = this.SaveSnapshotContextMenuStrip;
 
             //Adding the event handler
-            if (nSnapshotIndex > 0)
-            {
-              //unregister first
-              m_SnapshotPictureBox[nSnapshotIndex - 1].ContextMenuStrip.MouseClick -= new MouseEventHandler(SaveSnapshotContextMenuStrip_click);
-            }
+            //unregister first: every box shares the one menu, also after the boxes were cleared
+            m_SnapshotPictureBox[nSnapshotIndex].ContextMenuStrip.MouseClick -= new MouseEventHandler(SaveSnapshotContextMenuStrip_click);
 
             //add new event handler after unregistering the old one
             m_SnapshotPictureBox[nSnapshotIndex].ContextMenuStrip.MouseClick += new MouseEventHandler(SaveSnapshotContextMenuStrip_click);

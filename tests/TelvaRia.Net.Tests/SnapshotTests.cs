@@ -118,6 +118,10 @@ namespace TelvaRia.Net.Tests
             form.m_sSnapshotFilename = "save-file-as.png";
             string saved = Path.Combine(form.m_snapFolder, form.m_sSnapshotFilename);
             File.Delete(saved);
+            // A still, then a switch of interface in TelvaRia Settings, which clears the thumbnails.
+            form.QueueSnapshot(new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb));
+            form.OnSettingsChanged(new TelvaRiaSettings { IdeaInterfaceType = IDEA_INTERFACE_TYPE.DIRECT_SHOW });
+            DisplayTests.PumpUntil(() => form.Text == "TelvaRia.net - IdeaInterface_DirectShow");
             foreach (Color color in new[] { Color.Red, Color.Lime })
             {
                 Bitmap still = new Bitmap(640, 480, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -130,9 +134,20 @@ namespace TelvaRia.Net.Tests
             const int WM_CONTEXTMENU = 0x7B;
             typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older, new object[] { Message.Create(older.Handle, WM_CONTEXTMENU, older.Handle, (IntPtr)(-1)) });
             System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
-            save.Tick += (s, e) => { save.Stop(); ((Button)Application.OpenForms.Cast<Form>().Last(f => f.Modal).AcceptButton).PerformClick(); };
+            int dialogs = 0;
+            save.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    ((Button)(dialogs++ == 0 ? dialog.AcceptButton : dialog.CancelButton)).PerformClick();
+                }
+            };
             save.Start();
             typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older.ContextMenuStrip, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0) });
+            save.Stop();
+
+            Assert.Equal(1, dialogs);
 
             using (Bitmap file = new Bitmap(saved))
             {
