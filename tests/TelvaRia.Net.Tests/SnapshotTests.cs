@@ -41,13 +41,11 @@ namespace TelvaRia.Net.Tests
         [Fact]
         public void SnapshotOfAWidthWithPaddedBitmapRowsKeepsItsRowsStraight()
         {
-            // 642 pixels of RGB 24 are 1926 bytes a row; a bitmap row holds 1928.
-            string chp = Path.Combine(Path.GetTempPath(), "642x480.chp");
-            File.WriteAllText(chp, File.ReadAllText(Board.Chp("640x480.chp")).Replace("lImageWidth=640", "lImageWidth=642"));
-            using (Board board = new Board(chp))
+            // 641 pixels of RGB 24 are 1923 bytes a row; a bitmap row holds 1924.
+            using (Board board = new Board(DisplayTests.UnalignedChp()))
             {
                 Bitmap still = (Bitmap)board.Idea.Snapshot(SNAPSHOT_MODE.IMMEDIATE, SNAP_DATA_TYPE.BITMAP);
-                Assert.Equal(642, still.Width);
+                Assert.Equal(641, still.Width);
                 Color origin = still.GetPixel(0, 0);
                 Assert.Equal((origin.R + 10) & 255, still.GetPixel(10, 479).R);
                 Assert.Equal((origin.G + 479) & 255, still.GetPixel(0, 479).G);
