@@ -254,7 +254,7 @@ namespace TelvaRia.Net
                     }                    
                 }
                 // The board's mono support, which the form asks this interface for.
-                m_bCanDoMono = Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].m_bCanDoMono;
+                m_bCanDoMono = SelectedOrFirstDevice.m_bCanDoMono;
             }
             catch (System.Exception e)
             {
@@ -743,6 +743,15 @@ namespace TelvaRia.Net
         }
 
         /// <summary>
+        /// The selected board, or board 1 when device 0 (all boards) is selected, as the methods
+        /// above choose.
+        /// </summary>
+        protected IdeaDevice SelectedOrFirstDevice
+        {
+            get { return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1]; }
+        }
+
+        /// <summary>
         /// Gets pixel width of input video signal based on input format file or mode detect
         /// <param name="none"></param>
         /// <returns>pixel width of input video signal</returns> 
@@ -750,9 +759,7 @@ namespace TelvaRia.Net
         public virtual int InputVideoWidth
         {
             get {
-                // Like the methods above, properties use board 1 when device 0 (all boards) is
-                // selected.
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoWidth;
+                return SelectedOrFirstDevice.InputVideoWidth;
             }
             set { }
         }
@@ -765,7 +772,7 @@ namespace TelvaRia.Net
         public virtual int InputVideoHeight
         {
             get { 
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoHeight;
+                return SelectedOrFirstDevice.InputVideoHeight;
             }
             set { }
         }
@@ -779,12 +786,12 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow;
+                return SelectedOrFirstDevice.VideoWindow;
             }
             set
             {
                // Assigns the window to the selected board only.
-               Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].VideoWindow = value;
+               SelectedOrFirstDevice.VideoWindow = value;
             }
         }
 
@@ -795,11 +802,11 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureWidth
         {
             get {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth;
+                return SelectedOrFirstDevice.ROILiveCaptureWidth;
             }
             set {
                 // ROI values are stored per board, not in this class.
-                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureWidth = value;
+                SelectedOrFirstDevice.ROILiveCaptureWidth = value;
             }
         }
 
@@ -810,10 +817,10 @@ namespace TelvaRia.Net
         public virtual int ROILiveCaptureHeight
         {
             get {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight;
+                return SelectedOrFirstDevice.ROILiveCaptureHeight;
             }
             set {
-                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROILiveCaptureHeight = value;
+                SelectedOrFirstDevice.ROILiveCaptureHeight = value;
             }
         }
 
@@ -824,10 +831,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapWidth
         {
             get {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth;
+                return SelectedOrFirstDevice.ROISnapWidth;
             }
             set {
-                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapWidth = value;
+                SelectedOrFirstDevice.ROISnapWidth = value;
             }
         }
 
@@ -838,10 +845,10 @@ namespace TelvaRia.Net
         public virtual int ROISnapHeight
         {
             get {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight;
+                return SelectedOrFirstDevice.ROISnapHeight;
             }
             set {
-                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].ROISnapHeight = value;
+                SelectedOrFirstDevice.ROISnapHeight = value;
             }
         }
 
@@ -852,11 +859,11 @@ namespace TelvaRia.Net
         public virtual IDEA_TYPE CaptureFormat
         {
             get {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat;
+                return SelectedOrFirstDevice.CaptureFormat;
             }
             set {
                 // Stored on the selected board; the local capture format field is not updated.
-                Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].CaptureFormat = value;
+                SelectedOrFirstDevice.CaptureFormat = value;
             }
         }
 

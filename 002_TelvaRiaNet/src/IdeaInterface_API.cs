@@ -46,7 +46,7 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoWidth;
+                return SelectedOrFirstDevice.InputVideoWidth;
             }
 
             set
@@ -62,7 +62,7 @@ namespace TelvaRia.Net
         {
             get
             {
-                return Device[m_nSelectedDevice != 0 ? m_nSelectedDevice : 1].InputVideoHeight;
+                return SelectedOrFirstDevice.InputVideoHeight;
             }
 
             set
