@@ -1134,10 +1134,6 @@ namespace TelvaRia.Net
             //add new event handler after unregistering the old one
             m_SnapshotPictureBox[nSnapshotIndex].ContextMenuStrip.MouseClick += new MouseEventHandler(SaveSnapshotContextMenuStrip_click);
 
-            //Adding the name to the ContextMenu of the picture box in case multiple
-            //picture/snapshot boxes are displayed.
-            m_SnapshotPictureBox[nSnapshotIndex].ContextMenuStrip.Name = "SaveFileIndex " + nSnapshotIndex;
-
             m_SnapshotPictureBox[nSnapshotIndex].Image = myBitmap;
             m_SnapshotPictureBox[nSnapshotIndex].Invalidate();
             OnFormResized(null, null);
