@@ -54,22 +54,31 @@ namespace TelvaRia.Net.Tests
             return chp;
         }
 
+        /// <summary>
+        /// Done in Idea Interface Settings with a capture format and, if given, a format file:
+        /// SETTINGS_CHANGED restarts the display.
+        /// </summary>
+        static void DoneInIdeaSettings(Form1 form, IDEA_TYPE format, string chp = null)
+        {
+            IdeaInterface idea = (IdeaInterface)typeof(Form1).GetField("m_Idea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            object current = new IdeaApiSettings();
+            idea.Get("Settings", ref current);
+            IdeaApiSettings settings = (IdeaApiSettings)current;
+            settings.sVideoFormatFile = chp ?? settings.sVideoFormatFile;
+            settings.CaptureFormat = format;
+            ((IdeaDevice_API)idea.Device[1]).OnSettingsChanged(settings);
+        }
+
         [Fact]
         public void PlayShowsTheBoardsFramesInTheFormatChosenInIdeaSettings()
         {
             Form1 form = ShowMainForm();
             PictureBox live = (PictureBox)form.Controls.Find("LivePictureBox", true)[0];
-            IdeaInterface idea = (IdeaInterface)typeof(Form1).GetField("m_Idea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
             form.StartDisplay();
             PumpUntil(() => live.Image != null);
 
-            // Done in Idea Interface Settings with RGB 32: SETTINGS_CHANGED restarts the display.
-            object current = new IdeaApiSettings();
-            idea.Get("Settings", ref current);
-            IdeaApiSettings settings = (IdeaApiSettings)current;
-            settings.CaptureFormat = IDEA_TYPE.IDEA_TYPE_RGB_32;
-            ((IdeaDevice_API)idea.Device[1]).OnSettingsChanged(settings);
+            DoneInIdeaSettings(form, IDEA_TYPE.IDEA_TYPE_RGB_32);
             PumpUntil(() => live.Image != null && live.Image.PixelFormat == PixelFormat.Format32bppRgb);
 
             lock (form.DisplayLocker)
@@ -108,16 +117,10 @@ namespace TelvaRia.Net.Tests
         {
             Form1 form = ShowMainForm();
             PictureBox live = (PictureBox)form.Controls.Find("LivePictureBox", true)[0];
-            IdeaInterface idea = (IdeaInterface)typeof(Form1).GetField("m_Idea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             form.StartDisplay();
 
-            // Done in Idea Interface Settings with Mono 8 on a format 641 pixels wide.
-            object current = new IdeaApiSettings();
-            idea.Get("Settings", ref current);
-            IdeaApiSettings settings = (IdeaApiSettings)current;
-            settings.sVideoFormatFile = UnalignedChp();
-            settings.CaptureFormat = IDEA_TYPE.IDEA_TYPE_MONO_8;
-            ((IdeaDevice_API)idea.Device[1]).OnSettingsChanged(settings);
+            // Mono 8 on a format 641 pixels wide.
+            DoneInIdeaSettings(form, IDEA_TYPE.IDEA_TYPE_MONO_8, UnalignedChp());
             PumpUntil(() => live.Image != null && live.Image.PixelFormat == PixelFormat.Format8bppIndexed);
 
             lock (form.DisplayLocker)
