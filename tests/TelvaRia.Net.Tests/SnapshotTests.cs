@@ -112,6 +112,8 @@ namespace TelvaRia.Net.Tests
         public void SaveFileAsSavesTheThumbnailItWasChosenOn()
         {
             Form1 form = DisplayTests.ShowMainForm();
+            // A folder with no images: Mono's file dialog hangs if Save is pressed while it still makes thumbnails.
+            form.m_snapFolder = Path.Combine(Path.GetTempPath(), "save-file-as") + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(form.m_snapFolder);
             form.m_sSnapshotFilename = "save-file-as.png";
             string saved = Path.Combine(form.m_snapFolder, form.m_sSnapshotFilename);
