@@ -33,6 +33,11 @@ namespace TelvaRia.Net.Tests
 
         public Board(string chp = "640x480.chp", Action<RegistryKey> settings = null)
         {
+            // A window left open by a failed test still holds the board, and a second claim waits on a message box.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Close();
+            }
             Registry.CurrentUser.DeleteSubKeyTree(ApiKey, false);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ApiKey))
             {
