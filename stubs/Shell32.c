@@ -1,6 +1,6 @@
 /* Stand-in for the Windows shell's SHGetSpecialFolderPath (Shell32.dll): answers the user's
-   Videos folder ($HOME/Videos, or the account's home where HOME is unset), made if missing as it always exists on Windows, written with '\'
-   separators as the Windows shell writes a path. */
+   Videos folder ($HOME/Videos, or the account's home where HOME is unset), made if missing as it
+   always exists on Windows, written with '\' separators as the Windows shell writes a path. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <pwd.h>
